@@ -29,10 +29,9 @@ public class PlacementInput : MonoBehaviour, IPointerClickHandler
 
     void OnDisable()
     {
-        // Checks _green and _red, which are never assigned here, so these resets do not run as
-        // written.
-        if (_green != null) _greenRenderer.enabled = true;
-        if (_red != null) _redRenderer.enabled = false;
+        // Leaves the spot showing green, as a free spot does, for when it is enabled again.
+        if (_greenRenderer != null) _greenRenderer.enabled = true;
+        if (_redRenderer != null) _redRenderer.enabled = false;
     }
 
     /// <summary>

@@ -16,7 +16,7 @@ public class SteamManager : MonoBehaviour
 			// Unity treats a destroyed component as null here, so a new holder is created.
 			if ((UnityEngine.Object)s_instance == (UnityEngine.Object)null)
 			{
-				return new GameObject("SteamManager").AddComponent<SteamManager>();
+				return s_instance = new GameObject("SteamManager").AddComponent<SteamManager>();
 			}
 			return s_instance;
 		}

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using BattleManager;
 using System;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Editor view of one actor: copies its stats every frame for the inspector and draws its

@@ -1,7 +1,4 @@
-using NetMsg;
-using PureMVC.Interfaces;
 using UnityEngine;
-using AppDefine;
 
 namespace BattleManager
 {

@@ -3,15 +3,15 @@ using System.Collections.Generic;
 namespace BattleManager
 {
     /// <summary>
-    /// Maps ids to HeadConfig instances themselves, not DataHead rows.
+    /// Maps ids to DataHead rows.
     /// </summary>
     public class HeadConfig : DataBaseConfig<HeadConfig>
     {
-        private Dictionary<int, HeadConfig> _data = new Dictionary<int, HeadConfig>();
+        private Dictionary<int, DataHead> _data = new Dictionary<int, DataHead>();
 
         protected override void Init()
         {
-            _data = this.GetConfig<Dictionary<int, HeadConfig>>(Config.PATH.Head_CONFIG);
+            _data = this.GetConfig<Dictionary<int, DataHead>>(Config.PATH.Head_CONFIG);
         }
 
         /// <summary>
@@ -19,10 +19,10 @@ namespace BattleManager
         /// </summary>
         /// <param name="id"></param>
         /// <returns></returns>
-        public HeadConfig GetData(int id)
+        public DataHead GetData(int id)
         {
             // Stays null when the id is absent, so callers must check before use.
-            HeadConfig data = null;
+            DataHead data = null;
             try
             {
                 // A missing key throws; the catch logs the id and the method returns null rather

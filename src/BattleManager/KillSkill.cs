@@ -1,5 +1,4 @@
 using UnityEngine;
-using BattleNetwork;
 using System.Collections.Generic;
 
 namespace BattleManager

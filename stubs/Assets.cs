@@ -1,0 +1,100 @@
+// Stand-in for the Unity engine's asset loading: AssetBundle, TextAsset, Resources and WWW (not the engine; a plain version that lets the game's code run).
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    /// <summary>
+    /// A bundle of assets, kept on disk as a folder of plain text files: one file per text asset, named
+    /// after the asset (e.g. config.unity3d/UnitConfig.json holds the asset "UnitConfig").
+    /// </summary>
+    public class AssetBundle : Object
+    {
+        private readonly string _folder;
+        private bool _unloaded;
+
+        private AssetBundle(string folder)
+        {
+            _folder = folder;
+            name = Path.GetFileName(folder.TrimEnd('/', '\\'));
+        }
+
+        /// <summary>The bundle kept in the folder at <paramref name="path"/>, or null when there is no such folder.</summary>
+        public static AssetBundle LoadFromFile(string path)
+        {
+            return Directory.Exists(path) ? new AssetBundle(path) : null;
+        }
+
+        /// <summary>
+        /// The text asset named <paramref name="name"/> (file name without extension; an exact match is
+        /// preferred, else one differing only in case), or null when there is none, when
+        /// <typeparamref name="T"/> cannot hold a TextAsset, or once the bundle is unloaded.
+        /// </summary>
+        public T LoadAsset<T>(string name) where T : Object
+        {
+            if (_unloaded || !typeof(T).IsAssignableFrom(typeof(TextAsset)))
+            {
+                return null;
+            }
+            string[] files = Directory.GetFiles(_folder);
+            Array.Sort(files, StringComparer.Ordinal);
+            string file = Array.Find(files, f => Path.GetFileNameWithoutExtension(f) == name)
+                ?? Array.Find(files, f => string.Equals(Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase));
+            if (file == null)
+            {
+                return null;
+            }
+            TextAsset asset = new TextAsset(File.ReadAllText(file));
+            asset.name = Path.GetFileNameWithoutExtension(file);
+            return (T)(Object)asset;
+        }
+
+        /// <summary>Closes the bundle; later loads from it return null. Text already read stays valid.</summary>
+        public void Unload(bool unloadAllLoadedObjects)
+        {
+            _unloaded = true;
+        }
+    }
+
+    /// <summary>A text file asset.</summary>
+    public class TextAsset : Object
+    {
+        private readonly string _text;
+
+        public TextAsset(string text)
+        {
+            _text = text;
+        }
+
+        public string text => _text;
+    }
+
+    /// <summary>Assets under a Resources folder. The project ships none, so nothing is ever found.</summary>
+    public static class Resources
+    {
+        /// <summary>Always null, as for a missing asset.</summary>
+        public static Object Load(string path)
+        {
+            return null;
+        }
+
+        /// <summary>Always empty.</summary>
+        public static T[] LoadAll<T>(string path) where T : Object
+        {
+            return new T[0];
+        }
+    }
+
+    /// <summary>A web download; present only as a type, nothing is fetched.</summary>
+    public class WWW
+    {
+        private readonly string _url;
+
+        public WWW(string url)
+        {
+            _url = url;
+        }
+
+        public string url => _url;
+    }
+}

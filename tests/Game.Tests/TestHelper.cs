@@ -1,0 +1,56 @@
+using System;
+using BattleManager;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Loads the shipped config bundle and starts a battle as BattleManagerTest does.
+/// </summary>
+public static class TestHelper
+{
+    public const float Frame = 0.02f;
+
+    public static void LoadConfig()
+    {
+        SDKProxy.channel = "";
+        GameConfig.Init(AppContext.BaseDirectory + "StreamingAssets/");
+    }
+
+    public static Battle NewBattle(int seed = 0)
+    {
+        LoadConfig();
+        Battle battle = new Battle();
+        battle.Init(null, 0, seed, 1, 1);
+        return battle;
+    }
+
+    public static Player Left(Battle battle)
+    {
+        return battle.Players[0];
+    }
+
+    public static Player Right(Battle battle)
+    {
+        return battle.Players[1];
+    }
+
+    public static Actor AddCreature(Battle battle, Player player, int dataID, float x, float z = 5)
+    {
+        return battle.AddActor(ActorType.Creature, new Vector3(x, 0, z), player, dataID, player.PlayerBattleLine, CreateActorType.Normal);
+    }
+
+    public static void Run(Battle battle, float seconds)
+    {
+        int frames = (int)Math.Round(seconds / Frame);
+        for (int i = 0; i < frames; i++)
+        {
+            battle.Update(Frame);
+        }
+    }
+
+    public static AttriComponent Attri(Actor actor)
+    {
+        return actor.GetComponent<AttriComponent>(ComponentType.AttriComponent);
+    }
+}
