@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using BattleManager;
 using Xunit;
 
@@ -7,7 +9,7 @@ using Xunit;
 /// <summary>
 /// Loads the shipped config bundle and starts a battle as BattleManagerTest does.
 /// </summary>
-public static class TestHelper
+public static partial class TestHelper
 {
     public const float Frame = 0.02f;
 
@@ -52,5 +54,38 @@ public static class TestHelper
     public static AttriComponent Attri(Actor actor)
     {
         return actor.GetComponent<AttriComponent>(ComponentType.AttriComponent);
+    }
+
+    public static SkillBase Skill(Actor actor, int skillID)
+    {
+        return actor.GetComponent<SkillComponent>(ComponentType.SkillComponent).UnitAllSkills[skillID];
+    }
+
+    /// <summary>
+    /// Casts as SkillComponent does: the condition (which gathers the targets), then Excute.
+    /// </summary>
+    public static bool Cast(SkillBase skill, params object[] args)
+    {
+        if (!skill.CheckCondition(args))
+        {
+            return false;
+        }
+        skill.Excute(args);
+        return true;
+    }
+
+    public static BuffComponent Buffs(Actor actor)
+    {
+        return actor.GetComponent<BuffComponent>(ComponentType.BuffComponent);
+    }
+
+    /// <summary>
+    /// The events of the battle's last frame, as its SyncSystem recorded them.
+    /// </summary>
+    public static List<MsgDef.SyncEvent> LastFrameEvents(Battle battle)
+    {
+        List<MsgDef.SyncFrameEventData> frames = battle.FightOutputList.eventList;
+        byte[] data = frames[frames.Count - 1].data;
+        return ProtoBuf.Serializer.Deserialize<MsgDef.SyncFrameEvent>(new MemoryStream(data)).eventList;
     }
 }
