@@ -81,6 +81,9 @@ public class TestUnitInfo : MonoBehaviour
 
     public void Init(int guid)
     {
+        _actor = Battle.Current.GetActor(guid);
+        _attriComponent = _actor.GetComponent<AttriComponent>(ComponentType.AttriComponent);
+        _buffComponent = _actor.GetComponent<BuffComponent>(ComponentType.BuffComponent);
     }
 
     void OnDrawGizmos()
