@@ -21,7 +21,11 @@ public class BattleCoreTests
         }
 
         Assert.Equal(100, Battle.Current.FightOutputList.eventList.Count);
-        Assert.False(Battle.Current.LeftGOW.Dead);
+        TestUnitInfo info = new GameObject("UnitInfo").AddComponent<TestUnitInfo>();
+        info.Init(Battle.Current.LeftGOW.ActorID);
+        EngineLoop.Step(TestHelper.Frame);
+        Assert.Equal(Battle.Current.LeftGOW, info.Actor);
+        Assert.Equal(5000, info.MaxHp);
         EngineLoop.Reset();
     }
 
