@@ -254,11 +254,16 @@ namespace BattleManager
     {
         /// <summary>
         /// The live units around the cast point within CheckRange: allies when the row says
-        /// RangeAlly, else enemies, nearest first, at most TargetCount when it is above 0.
+        /// RangeAlly, else enemies, nearest first, at most TargetCount when it is above 0. Without a
+        /// point (a trigger of the carrier's own) there is none.
         /// </summary>
         public override void GetTarget(params object[] args)
         {
             _skillTargetList.Clear();
+            if (args.Length < 2 || !(args[1] is Vector3))
+            {
+                return;
+            }
             Vector3 point = (Vector3)args[1];
             GroupDef group = (eTargetType)_targetCfg.TargetType == eTargetType.RangeAlly ? _owner.Player.MyGroup : _owner.Player.EnemyGroup;
             List<Actor> actors = _owner.GetBattleLineActors(group);
