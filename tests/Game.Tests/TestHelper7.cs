@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BattleManager;
+using MsgDef;
+using Xunit;
+
+/// <summary>
+/// Set-up shared by the second half of the unit skills and the player's spells.
+/// </summary>
+public static partial class TestHelper
+{
+    /// <summary>
+    /// One creature of that row for the player at each x, on row z 5.
+    /// </summary>
+    public static Actor[] AddCreatures(Battle battle, Player player, int dataID, params float[] xs)
+    {
+        return xs.Select(x => AddCreature(battle, player, dataID, x)).ToArray();
+    }
+
+    /// <summary>
+    /// Runs frames until the condition holds, at most for the given seconds.
+    /// </summary>
+    public static void RunUntil(Battle battle, Func<bool> done, float seconds = 5)
+    {
+        for (int i = 0; i < seconds / Frame && !done(); i++)
+        {
+            battle.Update(Frame);
+        }
+        Assert.True(done());
+    }
+
+    /// <summary>
+    /// The last frame's events of one type.
+    /// </summary>
+    public static List<SyncEvent> Events(Battle battle, int eventType)
+    {
+        return LastFrameEvents(battle).Where(e => e.eventType == eventType).ToList();
+    }
+
+    /// <summary>
+    /// Runs the battle and lists the projectiles fired as (frame index, target actor id).
+    /// </summary>
+    public static List<(int Frame, int Target)> Shots(Battle battle, float seconds)
+    {
+        List<(int Frame, int Target)> shots = new List<(int Frame, int Target)>();
+        int frames = (int)Math.Round(seconds / Frame);
+        for (int i = 0; i < frames; i++)
+        {
+            battle.Update(Frame);
+            shots.AddRange(Events(battle, eBattleEvent.EVT_CREATE_BULLET).Select(e => (i, e.iArg3)));
+        }
+        return shots;
+    }
+
+    /// <summary>
+    /// Gives the left player's skill carrier the spell, as a player's pick does.
+    /// </summary>
+    public static SkillBase Spell(Battle battle, int skillID)
+    {
+        Actor carrier = Left(battle).GeneralSkillActor;
+        carrier.GetComponent<SkillComponent>(ComponentType.SkillComponent).AddSkills(new[] { skillID });
+        return Skill(carrier, skillID);
+    }
+}
