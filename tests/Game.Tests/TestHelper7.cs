@@ -19,26 +19,6 @@ public static partial class TestHelper
     }
 
     /// <summary>
-    /// Runs frames until the condition holds, at most for the given seconds.
-    /// </summary>
-    public static void RunUntil(Battle battle, Func<bool> done, float seconds = 5)
-    {
-        for (int i = 0; i < seconds / Frame && !done(); i++)
-        {
-            battle.Update(Frame);
-        }
-        Assert.True(done());
-    }
-
-    /// <summary>
-    /// The last frame's events of one type.
-    /// </summary>
-    public static List<SyncEvent> Events(Battle battle, int eventType)
-    {
-        return LastFrameEvents(battle).Where(e => e.eventType == eventType).ToList();
-    }
-
-    /// <summary>
     /// Runs the battle and lists the projectiles fired as (frame index, target actor id).
     /// </summary>
     public static List<(int Frame, int Target)> Shots(Battle battle, float seconds)
@@ -48,7 +28,7 @@ public static partial class TestHelper
         for (int i = 0; i < frames; i++)
         {
             battle.Update(Frame);
-            shots.AddRange(Events(battle, eBattleEvent.EVT_CREATE_BULLET).Select(e => (i, e.iArg3)));
+            shots.AddRange(FrameEvents(battle, eBattleEvent.EVT_CREATE_BULLET).Select(e => (i, e.iArg3)));
         }
         return shots;
     }

@@ -51,10 +51,10 @@ public class UnitSkillTests2
         Actor victim = dummies(battle, 21)[0];
         int gold = TestHelper.Left(battle).MyGold;
 
-        TestHelper.RunUntil(battle, () => victim.Dead);
+        Assert.True(TestHelper.RunUntil(battle, () => victim.Dead));
 
         Assert.Equal(gold + 10 + 10, TestHelper.Left(battle).MyGold);
-        SyncEvent rob = TestHelper.Events(battle, eBattleEvent.EVT_ROB_GOLD).Single();
+        SyncEvent rob = TestHelper.FrameEvents(battle, eBattleEvent.EVT_ROB_GOLD).Single();
         Assert.Equal(new[] { panda.ActorID, 10, 2, 1 }, new[] { rob.id, rob.iArg1, rob.iArg2, rob.iArg3 });
     }
 
@@ -82,7 +82,7 @@ public class UnitSkillTests2
         battle.Update(TestHelper.Frame);
 
         Assert.Equal(new Vector3(16.5f, 0, 5.5f), footman.Transform.Position);
-        Assert.Contains(TestHelper.Events(battle, eBattleEvent.EVT_CREATEEFFECT), e => e.id == footman.ActorID && e.iArg1 == 407004);
+        Assert.Contains(TestHelper.FrameEvents(battle, eBattleEvent.EVT_CREATEEFFECT), e => e.id == footman.ActorID && e.iArg1 == 407004);
     }
 
     [Fact]
@@ -107,10 +107,10 @@ public class UnitSkillTests2
         Actor bandit = add(battle, 107005);
         dummies(battle, 21);
 
-        TestHelper.RunUntil(battle, () => TestHelper.Left(battle).MyGold != 0);
+        Assert.True(TestHelper.RunUntil(battle, () => TestHelper.Left(battle).MyGold != 0));
 
         Assert.Equal(new[] { 25, -25 }, battle.Players.Select(p => p.MyGold));
-        SyncEvent rob = TestHelper.Events(battle, eBattleEvent.EVT_ROB_GOLD).Single();
+        SyncEvent rob = TestHelper.FrameEvents(battle, eBattleEvent.EVT_ROB_GOLD).Single();
         Assert.Equal(new[] { bandit.ActorID, 25, 1, 1 }, new[] { rob.id, rob.iArg1, rob.iArg2, rob.iArg3 });
     }
 
@@ -121,13 +121,13 @@ public class UnitSkillTests2
         Actor gargoyle = add(battle, 107008);
         Actor attacker = dummies(battle, 21)[0];
 
-        TestHelper.RunUntil(battle, () => attri(attacker, AttriType.stun) > 0);
+        Assert.True(TestHelper.RunUntil(battle, () => attri(attacker, AttriType.stun) > 0));
 
         Assert.Same(attacker, gargoyle.GetComponent<FocusComponent>(ComponentType.ForcusComponent).AckSource);
         Assert.True(hasBuff(attacker, 37002));
         Assert.Equal(-10, attri(attacker, AttriType.defNum));
         Assert.Null(attacker.GetComponent<AttackComponent>(ComponentType.AttackComponent).Target);
-        Assert.Contains(TestHelper.Events(battle, eBattleEvent.EVT_CREATEEFFECT), e => e.id == attacker.ActorID && e.iArg1 == 407007);
+        Assert.Contains(TestHelper.FrameEvents(battle, eBattleEvent.EVT_CREATEEFFECT), e => e.id == attacker.ActorID && e.iArg1 == 407007);
     }
 
     [Fact]
@@ -163,7 +163,7 @@ public class UnitSkillTests2
         Actor[] targets = dummies(battle, 22, 23);
         SkillBase skill = TestHelper.Skill(archer, 207010);
 
-        TestHelper.RunUntil(battle, () => skill.CastCount == 1);
+        Assert.True(TestHelper.RunUntil(battle, () => skill.CastCount == 1));
 
         Assert.Equal(1, attri(archer, AttriType.noramlAtkCount));
         Assert.Equal(new[] { (0, targets[0].ActorID), (7, targets[1].ActorID) }, TestHelper.Shots(battle, 0.3f));
@@ -179,7 +179,7 @@ public class UnitSkillTests2
         battle.Update(TestHelper.Frame);
 
         Assert.All(targets, t => Assert.True(hasBuff(t, 37004)));
-        SyncEvent shot = TestHelper.Events(battle, eBattleEvent.EVT_CREATE_BULLET).Single();
+        SyncEvent shot = TestHelper.FrameEvents(battle, eBattleEvent.EVT_CREATE_BULLET).Single();
         Assert.Equal(new[] { targets[0].ActorID, targets[1].ActorID }, new[] { shot.iArg2, shot.iArg3 });
         SoulLink link = (SoulLink)battle.GetActor(shot.id).GetComponent<Projectile>(ComponentType.ProjectComponet);
         Assert.Equal(new[] { targets[2] }, link.Targets);
@@ -204,16 +204,16 @@ public class UnitSkillTests2
         add(battle, 107012);
         Actor victim = TestHelper.AddCreature(battle, TestHelper.Right(battle), 100111, 21);
 
-        TestHelper.RunUntil(battle, () => victim.Dead);
+        Assert.True(TestHelper.RunUntil(battle, () => victim.Dead));
 
         Actor raised = battle.Actors.Single(a => a.DataID == 100111);
         Assert.Equal(TestHelper.Left(battle), raised.Player);
         Assert.Equal(victim.Transform.Position, raised.Transform.Position);
         Assert.Equal(1, attri(raised, AttriType.spectre));
         Assert.Equal(10, attri(raised, AttriType.aliveTime), 1);
-        Assert.Contains(TestHelper.Events(battle, eBattleEvent.EVT_ACTOR_BURY), e => e.id == victim.ActorID);
-        Assert.Contains(TestHelper.Events(battle, eBattleEvent.EVT_SHOW_APPEAR_EFFECT), e => e.id == raised.ActorID);
-        Assert.Contains(TestHelper.Events(battle, eBattleEvent.EVT_ADD_GUAGUA_EFFECT), e => e.id == raised.ActorID);
+        Assert.Contains(TestHelper.FrameEvents(battle, eBattleEvent.EVT_ACTOR_BURY), e => e.id == victim.ActorID);
+        Assert.Contains(TestHelper.FrameEvents(battle, eBattleEvent.EVT_SHOW_APPEAR_EFFECT), e => e.id == raised.ActorID);
+        Assert.Contains(TestHelper.FrameEvents(battle, eBattleEvent.EVT_ADD_GUAGUA_EFFECT), e => e.id == raised.ActorID);
     }
 
     [Fact]
@@ -236,7 +236,7 @@ public class UnitSkillTests2
         battle.Update(TestHelper.Frame);
 
         Assert.Equal(20 + 4 * 5, attri(necromancer, AttriType.minAtk));
-        SyncEvent effect = TestHelper.Events(battle, eBattleEvent.EVT_CREATEEFFECT).Single(e => e.id == necromancer.ActorID);
+        SyncEvent effect = TestHelper.FrameEvents(battle, eBattleEvent.EVT_CREATEEFFECT).Single(e => e.id == necromancer.ActorID);
         Assert.Equal(new[] { 54f, 60 }, new[] { effect.iArg1, effect.fArg2 });
     }
 
