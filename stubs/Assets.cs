@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's asset loading: AssetBundle, TextAsset, Resources and WWW (not the engine; a plain version that lets the game's code run).
 using System;
+using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -69,16 +70,33 @@ namespace UnityEngine
         public string text => _text;
     }
 
-    /// <summary>Assets under a Resources folder. The project ships none, so nothing is ever found.</summary>
+    /// <summary>
+    /// Assets under the Resources folder beside the program. The project's art is not shipped: a file
+    /// there stands for a prefab of its name and loads as a blank GameObject.
+    /// </summary>
     public static class Resources
     {
-        /// <summary>Always null, as for a missing asset.</summary>
+        private static readonly Dictionary<string, GameObject> _prefabs = new Dictionary<string, GameObject>();
+
+        /// <summary>The blank prefab of that path, the same object each time; null when there is none.</summary>
         public static Object Load(string path)
         {
-            return null;
+            GameObject prefab;
+            if (!_prefabs.TryGetValue(path, out prefab))
+            {
+                string folder = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path) ?? "");
+                string name = Path.GetFileName(path);
+                if (!Directory.Exists(folder) || Directory.GetFiles(folder, name + ".*").Length == 0)
+                {
+                    return null;
+                }
+                prefab = new GameObject(name);
+                _prefabs[path] = prefab;
+            }
+            return prefab;
         }
 
-        /// <summary>Always empty.</summary>
+        /// <summary>Always empty: no sprite art is shipped.</summary>
         public static T[] LoadAll<T>(string path) where T : Object
         {
             return new T[0];

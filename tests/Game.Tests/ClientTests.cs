@@ -1,0 +1,143 @@
+using System;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The client's MonoBehaviours in a scene of the engine stand-in.
+/// </summary>
+public class ClientTests : IDisposable
+{
+    public ClientTests()
+    {
+        EngineLoop.Reset();
+    }
+
+    public void Dispose()
+    {
+        EngineLoop.Reset();
+    }
+
+    [Fact]
+    public void PlacementShowsItsStateAndFiresItsClick()
+    {
+        GameObject spot = new GameObject("3");
+        Renderer red = quad(spot, "Red");
+        Renderer green = quad(spot, "Green");
+        spot.transform.position = new Vector3(4, 0, 2);
+        PlacementInput placement = spot.AddComponent<PlacementInput>();
+        ClickPlacementEvent clicked = null;
+        MonoBehaviorSingleton<GameEventCenter>.Instance.AddListener(GameEventType.ClickPlacement, e => clicked = (ClickPlacementEvent)e);
+
+        Assert.Equal(2, placement.index);
+        Assert.True(green.enabled && !red.enabled);
+        placement.Occupied();
+        Assert.True(red.enabled && !green.enabled);
+        placement.OnPointerClick(new PointerEventData());
+        Assert.Equal(2, clicked.Index);
+        Assert.Equal(4, clicked.Position.x);
+
+        spot.SetActive(false);
+        Assert.True(green.enabled && !red.enabled);
+        placement.CancelOccupied();
+        Assert.True(green.enabled);
+    }
+
+    [Fact]
+    public void FogHidesRenderersOutOfSightAndShowsThemAgain()
+    {
+        FogOfWarManager fog = new GameObject("Fog").AddComponent<FogOfWarManager>();
+        fog.Revealers.Add(new GameObject("Eye").transform);
+        GameObject unit = new GameObject("Unit");
+        Renderer body = quad(unit, "Body");
+        unit.transform.position = new Vector3(20, 0, 0);
+        unit.AddComponent<FogOfWarUpdate>();
+
+        EngineLoop.Step(0.02f);
+        Assert.False(body.enabled);
+        unit.transform.position = new Vector3(6, 0, 6);
+        EngineLoop.Step(0.02f);
+        Assert.True(body.enabled);
+    }
+
+    [Fact]
+    public void AudioControllerIsDeposedOnceItsClipHasPlayed()
+    {
+        GameObject speaker = new GameObject("Speaker");
+        AudioSource source = speaker.AddComponent<AudioSource>();
+        AudioSourceController controller = speaker.AddComponent<AudioSourceController>();
+
+        controller.PlayClip(new AudioClip("hit", 0.05f), new Vector3(1, 2, 3), 0.5f);
+        Assert.True(source.isPlaying);
+        Assert.Equal(0.5f, source.spatialBlend);
+        EngineLoop.Step(0.02f);
+        Assert.False(controller.Deposed);
+        EngineLoop.Step(0.02f);
+        EngineLoop.Step(0.02f);
+
+        Assert.True(controller.Deposed);
+        Assert.Equal(3, speaker.transform.position.z);
+    }
+
+    [Fact]
+    public void CutoffPutsTheTargetRectBottomUpInTheMaterial()
+    {
+        GameObject canvas = new GameObject("Canvas");
+        canvas.AddComponent<Canvas>();
+        GameObject panel = new GameObject("Panel");
+        panel.transform.SetParent(canvas.transform);
+        panel.AddComponent<RectTransform>().rect = new Rect(0, 0, 100, 100);
+        panel.AddComponent<RawImage>();
+        RectTransform target = new GameObject("Target").AddComponent<RectTransform>();
+        target.rect = new Rect(25, 10, 50, 20);
+        UICutoff cutoff = panel.AddComponent<UICutoff>();
+
+        cutoff.Cutoff(target);
+        Vector4 rect = panel.GetComponent<RawImage>().material.GetVector("_Rect");
+        Assert.Equal(new[] { 0.25f, 0.1f, 0.75f, 0.3f }, new[] { rect.x, rect.y, rect.z, rect.w }, (a, b) => Math.Abs(a - b) < 1e-4);
+
+        cutoff.Reset();
+        Assert.Equal(0, panel.GetComponent<RawImage>().material.GetVector("_Rect").z);
+    }
+
+    [Fact]
+    public void BillboardTurnsWithTheCamera()
+    {
+        GameObject eye = new GameObject("Camera");
+        eye.AddComponent<Camera>();
+        eye.transform.LookAt(new Vector3(3, -4, 5), Vector3.up);
+        GameObject sign = new GameObject("Sign");
+        sign.AddComponent<Billboard>();
+
+        EngineLoop.Step(0.02f);
+
+        Vector3 forward = sign.transform.rotation * Vector3.forward;
+        Vector3 expected = eye.transform.rotation * Vector3.forward;
+        Assert.True((forward - expected).magnitude < 1e-4);
+    }
+
+    [Fact]
+    public void TestCreateSpawnsBlankPrefabsAndShowsTheFrameRate()
+    {
+        new GameObject("Spawner").AddComponent<TestCreate>();
+
+        for (int i = 0; i < 30; i++)
+        {
+            EngineLoop.Step(0.02f);
+        }
+
+        Assert.IsType<GameObject>(Resources.Load("unit4"));
+        Assert.Equal(new[] { "50.00" }, GUI.Labels);
+        Assert.False(SteamManager.Initialized);
+    }
+
+    private static Renderer quad(GameObject parent, string name)
+    {
+        GameObject holder = new GameObject(name);
+        holder.transform.SetParent(parent.transform);
+        GameObject quad = new GameObject("Quad");
+        quad.transform.SetParent(holder.transform);
+        return quad.AddComponent<Renderer>();
+    }
+}
