@@ -32,7 +32,6 @@ namespace BattleManager
         public Actor RightGOW;
 
         private DataBattle _battleData;
-        private int _fightID;
         private List<Player> _players = new List<Player>();
         private Map[] _maps;
         private List<Actor>[,] _lineActors;
@@ -46,8 +45,6 @@ namespace BattleManager
         public List<Player> Players { get { return _players; } }
 
         public List<Actor> Actors { get { return _actors; } }
-
-        public int Round { get { return _round; } }
 
         /// <summary>
         /// The time the current update stands for.
@@ -64,7 +61,6 @@ namespace BattleManager
         {
             Current = this;
             _battleData = battleData;
-            _fightID = fightID;
             random = new BattleRandom(randomSeed);
             TimerSystem = new TimerSystem();
             TimerSystem.Init(this);

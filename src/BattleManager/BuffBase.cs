@@ -22,10 +22,6 @@ namespace BattleManager
 
         public int ID { get { return _data.ID; } }
 
-        public Actor Source { get { return _source; } }
-
-        public float RemainTime { get { return _remainTime; } }
-
         public bool Vanished { get { return _vanished; } }
 
         /// <summary>

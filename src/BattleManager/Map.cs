@@ -22,10 +22,6 @@ namespace BattleManager
             _rows = rows;
         }
 
-        public int Columns { get { return _columns; } }
-
-        public int Rows { get { return _rows; } }
-
         /// <summary>
         /// Positions off the map fall in the nearest border cell.
         /// </summary>

@@ -48,10 +48,6 @@ namespace BattleManager
 
         public int CastCount { get { return _castCount; } }
 
-        public bool IsCoolDown { get { return _isCoolDown; } }
-
-        public List<Actor> TargetList { get { return _skillTargetList; } }
-
         /// <summary>
         /// The unit a summoned caster acts for (the owner's god of war when it is a skill carrier),
         /// else the owner.
