@@ -59,7 +59,6 @@ public class BattleField : MonoBehaviour
 
     private static Vector3 ToVector3(MsgDef.Vector3 pos)
     {
-        // An event sent without pos stands at the origin.
         if (pos == null)
         {
             return new Vector3(0f, 0f, 0f);

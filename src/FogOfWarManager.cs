@@ -22,7 +22,6 @@ public class FogOfWarManager : MonoBehaviour
         float radiusSquared = ShowRadius * ShowRadius;
         for (int i = 0; i < Revealers.Count; i++)
         {
-            // A destroyed revealer reveals nothing.
             if (Revealers[i] == null) continue;
             Vector3 center = Revealers[i].position;
             float dx = position.x - center.x;

@@ -142,12 +142,6 @@ namespace UnityEngine
         {
             return max <= min ? min : _random.Next(min, max);
         }
-
-        /// <summary>A float from <paramref name="min"/> to <paramref name="max"/>.</summary>
-        public static float Range(float min, float max)
-        {
-            return min + (float)_random.NextDouble() * (max - min);
-        }
     }
 
     public static class Debug

@@ -472,10 +472,6 @@ namespace UnityEngine
             set { SetParent(value); }
         }
 
-        public int childCount => _children.Count;
-
-        public Transform GetChild(int index) => _children[index];
-
         /// <summary>Moves this Transform under <paramref name="newParent"/> (null for the root), keeping its world position and rotation.</summary>
         public void SetParent(Transform newParent)
         {
