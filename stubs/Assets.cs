@@ -72,7 +72,8 @@ namespace UnityEngine
 
     /// <summary>
     /// Assets under the Resources folder beside the program. The project's art is not shipped: a file
-    /// there stands for a prefab of its name and loads as a blank GameObject.
+    /// there stands for a prefab of its name and loads as a blank GameObject, and the sprites are blank
+    /// PNG files.
     /// </summary>
     public static class Resources
     {
@@ -96,10 +97,28 @@ namespace UnityEngine
             return prefab;
         }
 
-        /// <summary>Always empty: no sprite art is shipped.</summary>
+        /// <summary>
+        /// The sprites of the PNG files in the Resources folder <paramref name="path"/>, by file name, each
+        /// covering its whole picture; empty for any other asset type or when the folder is missing.
+        /// </summary>
         public static T[] LoadAll<T>(string path) where T : Object
         {
-            return new T[0];
+            string folder = Path.Combine(AppContext.BaseDirectory, "Resources", path);
+            if (!typeof(T).IsAssignableFrom(typeof(Sprite)) || !Directory.Exists(folder))
+            {
+                return new T[0];
+            }
+            string[] files = Directory.GetFiles(folder, "*.png");
+            Array.Sort(files, StringComparer.Ordinal);
+            T[] sprites = new T[files.Length];
+            for (int i = 0; i < files.Length; i++)
+            {
+                Texture2D texture = Texture2D.FromPNG(File.ReadAllBytes(files[i]));
+                Sprite sprite = new Sprite { texture = texture, textureRect = new Rect(0, 0, texture.width, texture.height) };
+                sprite.name = Path.GetFileNameWithoutExtension(files[i]);
+                sprites[i] = (T)(Object)sprite;
+            }
+            return sprites;
         }
     }
 

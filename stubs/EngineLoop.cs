@@ -19,7 +19,7 @@ namespace UnityEngine
         /// <summary>
         /// Runs one frame: advances <see cref="Time"/> by <paramref name="deltaTime"/>, calls Start on
         /// behaviours that have not started, Update on every live active and enabled behaviour (in creation
-        /// order), then the <see cref="Timing"/> calls now due, then OnGUI. Behaviours added during the frame
+        /// order), then the <see cref="Timing"/> calls now due, then OnGUI and OnDrawGizmos. Behaviours added during the frame
         /// start on the next one. Exceptions thrown by the game's code pass through to the caller.
         /// </summary>
         public static void Step(float deltaTime)
@@ -42,18 +42,20 @@ namespace UnityEngine
             }
             Timing.RunDue(Time.Now);
             GUI.Labels.Clear();
+            Gizmos.Drawn.Clear();
             foreach (MonoBehaviour behaviour in frame)
             {
                 if (behaviour.Started && behaviour.isActiveAndEnabled)
                 {
                     behaviour.Send(MonoBehaviour.Message.OnGUI);
+                    behaviour.Send(MonoBehaviour.Message.OnDrawGizmos);
                 }
             }
         }
 
         /// <summary>
         /// Forgets every GameObject without sending any message, sets <see cref="Time"/> back to 0 and drops
-        /// pending <see cref="Timing"/> calls and recorded GUI labels. Objects made before the reset get no
+        /// pending <see cref="Timing"/> calls and recorded GUI labels and gizmos. Objects made before the reset get no
         /// more frames.
         /// </summary>
         public static void Reset()
@@ -64,6 +66,7 @@ namespace UnityEngine
             Time.Reset();
             Timing.Clear();
             GUI.Labels.Clear();
+            Gizmos.Drawn.Clear();
         }
 
         internal static IEnumerable<GameObject> GameObjects => _gameObjects;
@@ -126,8 +129,8 @@ namespace UnityEngine
 
     public static class Application
     {
-        /// <summary>The full path of the current directory, ending in "/".</summary>
-        public static string dataPath => Directory.GetCurrentDirectory().TrimEnd('/', '\\') + "/";
+        /// <summary>The folder of the running program, which stands for the game's data folder; no "/" at its end.</summary>
+        public static string dataPath => AppContext.BaseDirectory.TrimEnd('/', '\\');
 
         /// <summary>The StreamingAssets folder beside the running program.</summary>
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");

@@ -41,21 +41,27 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Editor debug drawing; every call is a no-op as there is no renderer.</summary>
+    /// <summary>Editor debug drawing; nothing is drawn, each call of the last frame's pass is kept for a host to show.</summary>
     public static class Gizmos
     {
         public static Color color { get; set; }
 
+        /// <summary>The calls of the last frame, in order, e.g. "DrawLine (1, 0, 2) (3, 0, 4) RGBA(1, 0, 0, 1)".</summary>
+        public static List<string> Drawn { get; } = new List<string>();
+
         public static void DrawLine(Vector3 from, Vector3 to)
         {
+            Drawn.Add("DrawLine " + from + " " + to + " " + color);
         }
 
         public static void DrawWireCube(Vector3 center, Vector3 size)
         {
+            Drawn.Add("DrawWireCube " + center + " " + size + " " + color);
         }
 
         public static void DrawWireSphere(Vector3 center, float radius)
         {
+            Drawn.Add("DrawWireSphere " + center + " " + radius + " " + color);
         }
     }
 }

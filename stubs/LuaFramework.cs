@@ -4,12 +4,12 @@ namespace LuaFramework
     public static class Util
     {
         /// <summary>
-        /// The URL bundles are loaded from: "file://" + Application.dataPath + "StreamingAssets/". Kept
+        /// The URL bundles are loaded from: "file://" + Application.dataPath + "/StreamingAssets/". Kept
         /// simple: there is no per-platform or download-folder choice here.
         /// </summary>
         public static string GetRelativePath()
         {
-            return "file://" + UnityEngine.Application.dataPath + "StreamingAssets/";
+            return "file://" + UnityEngine.Application.dataPath + "/StreamingAssets/";
         }
     }
 }

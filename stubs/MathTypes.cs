@@ -104,6 +104,12 @@ namespace UnityEngine
             z = newZ;
             w = newW;
         }
+
+        /// <summary>Formats as "(0.25, 0.10, 0.75, 0.30)".</summary>
+        public override string ToString()
+        {
+            return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2}, {3:F2})", x, y, z, w);
+        }
     }
 
     /// <summary>A rotation, kept as a unit quaternion.</summary>
@@ -248,5 +254,11 @@ namespace UnityEngine
         public static Color red => new Color(1f, 0f, 0f, 1f);
 
         public static Color green => new Color(0f, 1f, 0f, 1f);
+
+        /// <summary>Formats as "RGBA(1, 0, 0, 1)".</summary>
+        public override string ToString()
+        {
+            return string.Format(CultureInfo.InvariantCulture, "RGBA({0}, {1}, {2}, {3})", r, g, b, a);
+        }
     }
 }

@@ -42,6 +42,23 @@ namespace UnityEngine
             return (T)original.MemberwiseClone();
         }
 
+        /// <summary>The components of type <typeparamref name="T"/> on every active GameObject, in creation order.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Component
+        {
+            List<T> found = new List<T>();
+            foreach (GameObject gameObject in EngineLoop.GameObjects)
+            {
+                foreach (Component component in gameObject.Components)
+                {
+                    if (component is T match && gameObject.activeInHierarchy)
+                    {
+                        found.Add(match);
+                    }
+                }
+            }
+            return found.ToArray();
+        }
+
         /// <summary>The object's name.</summary>
         public override string ToString()
         {
@@ -354,7 +371,7 @@ namespace UnityEngine
     /// </summary>
     public class MonoBehaviour : Behaviour
     {
-        private static readonly string[] _messageNames = { "Awake", "OnEnable", "Start", "Update", "OnGUI", "OnDisable" };
+        private static readonly string[] _messageNames = Enum.GetNames(typeof(Message));
         private static readonly Dictionary<Type, MethodInfo[]> _messageCache = new Dictionary<Type, MethodInfo[]>();
 
         private bool _awoken;
@@ -368,6 +385,7 @@ namespace UnityEngine
             Start,
             Update,
             OnGUI,
+            OnDrawGizmos,
             OnDisable,
         }
 

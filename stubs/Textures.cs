@@ -1,7 +1,6 @@
-// Stand-in for the Unity engine's Texture2D and Sprite, with a small PNG writer (not the engine; a plain version that lets the game's code run).
+// Stand-in for the Unity engine's Texture2D and Sprite, its PNG files read and written by BigGustave (not the engine; a plain version that lets the game's code run).
 using System;
-using System.IO;
-using System.IO.Compression;
+using BigGustave;
 
 namespace UnityEngine
 {
@@ -51,7 +50,37 @@ namespace UnityEngine
         /// <summary>The texture as a PNG file (8-bit RGBA).</summary>
         public byte[] EncodeToPNG()
         {
-            return Png.Encode(_width, _height, _pixels);
+            PngBuilder builder = PngBuilder.Create(_width, _height, true);
+            for (int row = 0; row < _height; row++)
+            {
+                for (int column = 0; column < _width; column++)
+                {
+                    Color c = _pixels[row * _width + column];
+                    builder.SetPixel(new Pixel(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a), false), column, _height - 1 - row);
+                }
+            }
+            return builder.Save();
+        }
+
+        /// <summary>The picture in a PNG file.</summary>
+        internal static Texture2D FromPNG(byte[] data)
+        {
+            Png png = Png.Open(data);
+            Texture2D texture = new Texture2D(png.Width, png.Height);
+            for (int row = 0; row < png.Height; row++)
+            {
+                for (int column = 0; column < png.Width; column++)
+                {
+                    Pixel p = png.GetPixel(column, png.Height - 1 - row);
+                    texture._pixels[row * png.Width + column] = new Color(p.R / 255f, p.G / 255f, p.B / 255f, p.A / 255f);
+                }
+            }
+            return texture;
+        }
+
+        private static byte ToByte(float value)
+        {
+            return (byte)Math.Round(Math.Clamp(value, 0f, 1f) * 255f);
         }
     }
 
@@ -62,98 +91,5 @@ namespace UnityEngine
 
         /// <summary>The region within <see cref="texture"/>, in pixels.</summary>
         public Rect textureRect { get; set; }
-    }
-
-    internal static class Png
-    {
-        private static readonly uint[] _crcTable = MakeCrcTable();
-
-        /// <summary>Writes bottom-up RGBA pixels as a top-down PNG with no filtering.</summary>
-        internal static byte[] Encode(int width, int height, Color[] pixels)
-        {
-            byte[] header = new byte[13];
-            WriteBigEndian(header, 0, (uint)width);
-            WriteBigEndian(header, 4, (uint)height);
-            header[8] = 8;
-            header[9] = 6;
-
-            MemoryStream raw = new MemoryStream();
-            for (int row = height - 1; row >= 0; row--)
-            {
-                raw.WriteByte(0);
-                for (int column = 0; column < width; column++)
-                {
-                    Color c = pixels[row * width + column];
-                    raw.WriteByte(ToByte(c.r));
-                    raw.WriteByte(ToByte(c.g));
-                    raw.WriteByte(ToByte(c.b));
-                    raw.WriteByte(ToByte(c.a));
-                }
-            }
-            MemoryStream compressed = new MemoryStream();
-            using (ZLibStream zlib = new ZLibStream(compressed, CompressionLevel.Optimal, true))
-            {
-                raw.Position = 0;
-                raw.CopyTo(zlib);
-            }
-
-            MemoryStream png = new MemoryStream();
-            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
-            WriteChunk(png, "IHDR", header);
-            WriteChunk(png, "IDAT", compressed.ToArray());
-            WriteChunk(png, "IEND", new byte[0]);
-            return png.ToArray();
-        }
-
-        private static byte ToByte(float value)
-        {
-            return (byte)Math.Round(Math.Clamp(value, 0f, 1f) * 255f);
-        }
-
-        private static void WriteChunk(Stream output, string type, byte[] data)
-        {
-            byte[] chunk = new byte[data.Length + 12];
-            WriteBigEndian(chunk, 0, (uint)data.Length);
-            for (int i = 0; i < 4; i++)
-            {
-                chunk[4 + i] = (byte)type[i];
-            }
-            Array.Copy(data, 0, chunk, 8, data.Length);
-            WriteBigEndian(chunk, 8 + data.Length, Crc(chunk, 4, data.Length + 4));
-            output.Write(chunk, 0, chunk.Length);
-        }
-
-        private static void WriteBigEndian(byte[] buffer, int offset, uint value)
-        {
-            buffer[offset] = (byte)(value >> 24);
-            buffer[offset + 1] = (byte)(value >> 16);
-            buffer[offset + 2] = (byte)(value >> 8);
-            buffer[offset + 3] = (byte)value;
-        }
-
-        private static uint Crc(byte[] buffer, int offset, int count)
-        {
-            uint crc = 0xFFFFFFFFu;
-            for (int i = offset; i < offset + count; i++)
-            {
-                crc = _crcTable[(crc ^ buffer[i]) & 0xFF] ^ (crc >> 8);
-            }
-            return crc ^ 0xFFFFFFFFu;
-        }
-
-        private static uint[] MakeCrcTable()
-        {
-            uint[] table = new uint[256];
-            for (uint n = 0; n < 256; n++)
-            {
-                uint c = n;
-                for (int k = 0; k < 8; k++)
-                {
-                    c = (c & 1) != 0 ? 0xEDB88320u ^ (c >> 1) : c >> 1;
-                }
-                table[n] = c;
-            }
-            return table;
-        }
     }
 }

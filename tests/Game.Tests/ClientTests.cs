@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -34,14 +35,36 @@ public class ClientTests : IDisposable
         Assert.True(green.enabled && !red.enabled);
         placement.Occupied();
         Assert.True(red.enabled && !green.enabled);
-        placement.OnPointerClick(new PointerEventData());
+        Assert.Equal(1, PointerInput.Click(spot));
         Assert.Equal(2, clicked.Index);
         Assert.Equal(4, clicked.Position.x);
+        placement.CancelOccupied();
+        placement.ChangeUsable(false);
+        Assert.True(red.enabled && !green.enabled);
+    }
+
+    [Fact]
+    public void DisabledPlacementShowsFreeAndIgnoresOccupation()
+    {
+        GameObject spot = new GameObject("1");
+        Renderer red = quad(spot, "Red");
+        Renderer green = quad(spot, "Green");
+        PlacementInput placement = spot.AddComponent<PlacementInput>();
+        placement.Occupied();
 
         spot.SetActive(false);
         Assert.True(green.enabled && !red.enabled);
         placement.CancelOccupied();
-        Assert.True(green.enabled);
+        spot.SetActive(true);
+        placement.ChangeUsable(true);
+        Assert.True(red.enabled && !green.enabled);
+
+        placement.CancelOccupied();
+        spot.SetActive(false);
+        placement.Occupied();
+        spot.SetActive(true);
+        placement.ChangeUsable(true);
+        Assert.True(green.enabled && !red.enabled);
     }
 
     [Fact]
@@ -51,14 +74,24 @@ public class ClientTests : IDisposable
         fog.Revealers.Add(new GameObject("Eye").transform);
         GameObject unit = new GameObject("Unit");
         Renderer body = quad(unit, "Body");
+        Renderer banner = quad(unit, "Banner");
+        banner.gameObject.SetActive(false);
         unit.transform.position = new Vector3(20, 0, 0);
         unit.AddComponent<FogOfWarUpdate>();
 
         EngineLoop.Step(0.02f);
-        Assert.False(body.enabled);
+        Assert.False(body.enabled || banner.enabled);
         unit.transform.position = new Vector3(6, 0, 6);
         EngineLoop.Step(0.02f);
-        Assert.True(body.enabled);
+        Assert.True(body.enabled && banner.enabled);
+        unit.transform.position = new Vector3(6, 0, 9);
+        EngineLoop.Step(0.02f);
+        Assert.False(body.enabled);
+
+        FogOfWarManager.Instance = null;
+        unit.transform.position = new Vector3(0, 0, 0);
+        EngineLoop.Step(0.02f);
+        Assert.False(body.enabled);
     }
 
     [Fact]
@@ -80,11 +113,17 @@ public class ClientTests : IDisposable
         Assert.Equal(3, speaker.transform.position.z);
     }
 
-    [Fact]
-    public void CutoffPutsTheTargetRectBottomUpInTheMaterial()
+    [Theory]
+    [InlineData(RenderMode.ScreenSpaceOverlay)]
+    [InlineData(RenderMode.ScreenSpaceCamera)]
+    public void CutoffPutsTheTargetRectBottomUpInTheMaterial(RenderMode mode)
     {
         GameObject canvas = new GameObject("Canvas");
-        canvas.AddComponent<Canvas>();
+        canvas.AddComponent<Canvas>().renderMode = mode;
+        GameObject eye = new GameObject("Camera");
+        eye.transform.position = new Vector3(300, 200, 50);
+        eye.transform.LookAt(new Vector3(300, 200, 0), Vector3.up);
+        canvas.GetComponent<Canvas>().worldCamera = eye.AddComponent<Camera>();
         GameObject panel = new GameObject("Panel");
         panel.transform.SetParent(canvas.transform);
         panel.AddComponent<RectTransform>().rect = new Rect(0, 0, 100, 100);
@@ -92,13 +131,47 @@ public class ClientTests : IDisposable
         RectTransform target = new GameObject("Target").AddComponent<RectTransform>();
         target.rect = new Rect(25, 10, 50, 20);
         UICutoff cutoff = panel.AddComponent<UICutoff>();
+        cutoff.targetRectTransform = target;
 
-        cutoff.Cutoff(target);
+        EngineLoop.Step(0.02f);
         Vector4 rect = panel.GetComponent<RawImage>().material.GetVector("_Rect");
         Assert.Equal(new[] { 0.25f, 0.1f, 0.75f, 0.3f }, new[] { rect.x, rect.y, rect.z, rect.w }, (a, b) => Math.Abs(a - b) < 1e-4);
 
         cutoff.Reset();
         Assert.Equal(0, panel.GetComponent<RawImage>().material.GetVector("_Rect").z);
+    }
+
+    [Fact]
+    public void SplitPngWritesEachSpriteAsAPng()
+    {
+        string folder = Application.dataPath + "/tmp/";
+        Directory.CreateDirectory(folder);
+        new GameObject("Split").AddComponent<SplitPng>().path = "Sprites";
+
+        EngineLoop.Step(0.02f);
+
+        byte[] png = File.ReadAllBytes(folder + "sprite2.png");
+        Assert.Equal(3, Directory.GetFiles(folder, "sprite*.png").Length);
+        Assert.Equal(new byte[] { 0, 0, 0, 16, 0, 0, 0, 8 }, png[16..24]);
+        Directory.Delete(folder, true);
+    }
+
+    [Fact]
+    public void UnitInfoCopiesTheActorsStatsAndDrawsItsGizmos()
+    {
+        TestHelper.LoadConfig();
+        BattleManager.Battle battle = TestHelper.NewBattle();
+        BattleManager.Actor footman = TestHelper.AddCreature(battle, TestHelper.Left(battle), 100111, 6);
+        TestHelper.Attri(footman).Set(BattleManager.AttriType.curHp, 120);
+        TestUnitInfo info = new GameObject("Footman").AddComponent<TestUnitInfo>();
+        info.Init(footman.ActorID);
+        info.drawwaypoints = true;
+
+        EngineLoop.Step(0.02f);
+
+        Assert.Equal(new float[] { 300, 120, 2, 10 }, new[] { info.MaxHp, info.CurHp, info.MoveSpeed, info.DefRaw });
+        Assert.Equal(new[] { "DrawWireCube", "DrawLine", "DrawWireSphere", "DrawLine" }, Gizmos.Drawn.ConvertAll(d => d.Split(' ')[0]));
+        Assert.Equal("DrawLine (6.0, 0.0, 5.0) (7.0, 0.0, 5.0) RGBA(1, 0, 0, 1)", Gizmos.Drawn[3]);
     }
 
     [Fact]
@@ -129,7 +202,15 @@ public class ClientTests : IDisposable
 
         Assert.IsType<GameObject>(Resources.Load("unit4"));
         Assert.Equal(new[] { "50.00" }, GUI.Labels);
+        Assert.Equal(100, UnityEngine.Object.FindObjectsOfType<TestScript>().Length);
+    }
+
+    [Fact]
+    public void SteamManagerAnswersFromOneHolder()
+    {
         Assert.False(SteamManager.Initialized);
+        Assert.False(SteamManager.Initialized);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<SteamManager>());
     }
 
     private static Renderer quad(GameObject parent, string name)
