@@ -179,15 +179,16 @@ public class ClientTests : IDisposable
     {
         GameObject eye = new GameObject("Camera");
         eye.AddComponent<Camera>();
-        eye.transform.LookAt(new Vector3(3, -4, 5), Vector3.up);
+        eye.transform.LookAt(new Vector3(3, -4, 5), new Vector3(1, 1, 0));
         GameObject sign = new GameObject("Sign");
         sign.AddComponent<Billboard>();
 
         EngineLoop.Step(0.02f);
 
-        Vector3 forward = sign.transform.rotation * Vector3.forward;
-        Vector3 expected = eye.transform.rotation * Vector3.forward;
-        Assert.True((forward - expected).magnitude < 1e-4);
+        foreach (Vector3 axis in new[] { Vector3.forward, Vector3.up })
+        {
+            Assert.True((sign.transform.rotation * axis - eye.transform.rotation * axis).magnitude < 1e-4);
+        }
     }
 
     [Fact]
