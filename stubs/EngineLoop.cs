@@ -19,8 +19,9 @@ namespace UnityEngine
         /// <summary>
         /// Runs one frame: advances <see cref="Time"/> by <paramref name="deltaTime"/>, calls Start on
         /// behaviours that have not started, Update on every live active and enabled behaviour (in creation
-        /// order), then the <see cref="Timing"/> calls now due, then OnGUI and OnDrawGizmos. Behaviours added during the frame
-        /// start on the next one. Exceptions thrown by the game's code pass through to the caller.
+        /// order), then the <see cref="Timing"/> calls now due, then OnGUI and OnDrawGizmos. Behaviours
+        /// added during the frame start on the next one. Exceptions thrown by the game's code pass through
+        /// to the caller.
         /// </summary>
         public static void Step(float deltaTime)
         {
@@ -55,8 +56,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Forgets every GameObject without sending any message, sets <see cref="Time"/> back to 0 and drops
-        /// pending <see cref="Timing"/> calls and recorded GUI labels and gizmos. Objects made before the reset get no
-        /// more frames.
+        /// pending <see cref="Timing"/> calls and recorded GUI labels and gizmos. Objects made before the
+        /// reset get no more frames.
         /// </summary>
         public static void Reset()
         {

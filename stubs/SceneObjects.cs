@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's Object, GameObject, Component, Behaviour, MonoBehaviour, Transform and RectTransform (not the engine; a plain version that lets the game's code run).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -48,12 +49,9 @@ namespace UnityEngine
             List<T> found = new List<T>();
             foreach (GameObject gameObject in EngineLoop.GameObjects)
             {
-                foreach (Component component in gameObject.Components)
+                if (gameObject.activeInHierarchy)
                 {
-                    if (component is T match && gameObject.activeInHierarchy)
-                    {
-                        found.Add(match);
-                    }
+                    found.AddRange(gameObject.Components.OfType<T>());
                 }
             }
             return found.ToArray();

@@ -147,23 +147,22 @@ public static class Program
             Debug.Log("ClickPlacement: index " + click.Index + " at " + click.Position);
         });
         PlacementInput input = first.GetComponent<PlacementInput>();
-        Action[] steps =
+        (string name, Action act)[] steps =
         {
-            () => Debug.Log("click reached " + PointerInput.Click(first) + " handler"),
-            () => input.Occupied(),
-            () => input.CancelOccupied(),
-            () => input.ChangeUsable(false),
-            () => second.GetComponent<PlacementInput>().Occupied(),
-            () => second.SetActive(false),
-            () => Debug.Log("click reached " + PointerInput.Click(second) + " handler"),
+            ("click spot 1", () => Debug.Log("click reached " + PointerInput.Click(first) + " handler")),
+            ("occupy spot 1", input.Occupied),
+            ("free spot 1", input.CancelOccupied),
+            ("spot 1 unusable", () => input.ChangeUsable(false)),
+            ("occupy spot 2", second.GetComponent<PlacementInput>().Occupied),
+            ("disable spot 2", () => second.SetActive(false)),
+            ("click disabled spot 2", () => Debug.Log("click reached " + PointerInput.Click(second) + " handler")),
         };
-        string[] names = { "click spot 1", "occupy spot 1", "free spot 1", "spot 1 unusable", "occupy spot 2", "disable spot 2", "click disabled spot 2" };
         return frame =>
         {
             if (frame <= steps.Length)
             {
-                Debug.Log("frame " + frame + ": " + names[frame - 1]);
-                steps[frame - 1]();
+                Debug.Log("frame " + frame + ": " + steps[frame - 1].name);
+                steps[frame - 1].act();
             }
             Debug.Log("  spot 1 " + colour(first) + ", spot 2 " + colour(second));
         };
@@ -203,9 +202,9 @@ public static class Program
         {
             string[] files = Directory.GetFiles(folder, "*.png");
             Array.Sort(files, StringComparer.Ordinal);
-            foreach (string file in frame == 1 ? files : new string[0])
+            for (int i = 0; frame == 1 && i < files.Length; i++)
             {
-                Debug.Log("wrote " + file + " (" + new FileInfo(file).Length + " bytes)");
+                Debug.Log("wrote " + files[i] + " (" + new FileInfo(files[i]).Length + " bytes)");
             }
         };
     }
