@@ -256,6 +256,28 @@ namespace BattleManager
         }
 
         /// <summary>
+        /// The player's skill carrier casts the spell at the point, taking it from the skill table the
+        /// first time; false when its condition fails.
+        /// </summary>
+        public bool CastGeneralSkill(int playerID, int skillID, Vector3 pos)
+        {
+            Player player = GetPlayer(playerID);
+            if (player == null)
+            {
+                return false;
+            }
+            SkillComponent skills = player.GeneralSkillActor.GetComponent<SkillComponent>(ComponentType.SkillComponent);
+            skills.AddSkills(new[] { skillID });
+            SkillBase skill;
+            if (!skills.UnitAllSkills.TryGetValue(skillID, out skill) || !skill.CheckCondition(null, pos))
+            {
+                return false;
+            }
+            skill.Excute(null, pos);
+            return true;
+        }
+
+        /// <summary>
         /// A dead actor stops updating at once and leaves the lists at the end of the frame.
         /// </summary>
         public void RemoveActor(Actor actor)

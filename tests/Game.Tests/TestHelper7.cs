@@ -32,14 +32,4 @@ public static partial class TestHelper
         }
         return shots;
     }
-
-    /// <summary>
-    /// Gives the left player's skill carrier the spell, as a player's pick does.
-    /// </summary>
-    public static SkillBase Spell(Battle battle, int skillID)
-    {
-        Actor carrier = Left(battle).GeneralSkillActor;
-        carrier.GetComponent<SkillComponent>(ComponentType.SkillComponent).AddSkills(new[] { skillID });
-        return Skill(carrier, skillID);
-    }
 }

@@ -24,6 +24,11 @@ public class UnitSkillTests2
         return TestHelper.AddCreatures(battle, TestHelper.Right(battle), Dummy, xs);
     }
 
+    private static bool cast(Battle battle, int skillID)
+    {
+        return battle.CastGeneralSkill(TestHelper.Left(battle).ID, skillID, _point);
+    }
+
     private static float attri(Actor actor, AttriType type)
     {
         return TestHelper.Attri(actor).Get(type);
@@ -258,7 +263,7 @@ public class UnitSkillTests2
         TestHelper.Attri(battle.LeftGOW).Set(AttriType.curHp, 4000);
         Actor[] allies = TestHelper.AddCreatures(battle, TestHelper.Left(battle), Dummy, 19.5f, 21, 23);
 
-        Assert.True(TestHelper.Cast(TestHelper.Spell(battle, 207017), null, _point));
+        Assert.True(cast(battle, 207017));
 
         Assert.Equal(new[] { true, true, false }, allies.Select(a => a.Dead));
         Assert.Equal(4000 + 2 * 100, attri(battle.LeftGOW, AttriType.curHp));
@@ -271,7 +276,7 @@ public class UnitSkillTests2
         Battle battle = TestHelper.NewBattle();
         Actor[] targets = dummies(battle, 20, 21);
 
-        Assert.True(TestHelper.Cast(TestHelper.Spell(battle, 207018), null, _point));
+        Assert.True(cast(battle, 207018));
         targets[1].OnActorDeadEvent(null);
 
         List<(int Frame, int Target)> shots = TestHelper.Shots(battle, 3.2f);
@@ -287,7 +292,7 @@ public class UnitSkillTests2
         Battle battle = TestHelper.NewBattle();
         Actor[] targets = dummies(battle, 20.5f, 21.5f, 22.5f, 23.5f);
 
-        Assert.True(TestHelper.Cast(TestHelper.Spell(battle, 207019), null, _point));
+        Assert.True(cast(battle, 207019));
 
         Assert.Equal(new[] { 200f, 100, 50, 200 }, targets.Select(t => 1000 - attri(t, AttriType.curHp)));
     }
@@ -297,12 +302,12 @@ public class UnitSkillTests2
     {
         Battle battle = TestHelper.NewBattle();
         Actor ally = add(battle, 100111);
-        SkillBase skill = TestHelper.Spell(battle, 207020);
 
-        Assert.True(TestHelper.Cast(skill, null, _point));
-        Assert.False(TestHelper.Cast(skill, null, _point));
+        Assert.False(battle.CastGeneralSkill(TestHelper.Left(battle).ID, 207020, new Vector3(30, 0, 5)));
+        Assert.True(cast(battle, 207020));
+        Assert.False(cast(battle, 207020));
 
-        Assert.Equal(1, skill.CastCount);
+        Assert.Equal(1, TestHelper.Skill(TestHelper.Left(battle).GeneralSkillActor, 207020).CastCount);
         Assert.Equal(1000 - 100, attri(TestHelper.Left(battle).GeneralSkillActor, AttriType.curMp));
         Assert.Equal(300, attri(ally, AttriType.curHp));
         Assert.Empty(TestHelper.Buffs(ally).BuffList);
@@ -318,7 +323,7 @@ public class UnitSkillTests2
         AttackComponent attack = ally.GetComponent<AttackComponent>(ComponentType.AttackComponent);
         Assert.NotNull(attack.Target);
 
-        Assert.True(TestHelper.Cast(TestHelper.Spell(battle, 207021), null, _point));
+        Assert.True(cast(battle, 207021));
 
         Assert.Null(attack.Target);
         Assert.IsType<IdleState>(ally.GetComponent<AIComponent>(ComponentType.AIComponent).FSM.ActiveState);
@@ -331,7 +336,7 @@ public class UnitSkillTests2
         Battle battle = TestHelper.NewBattle();
         Actor[] enemies = TestHelper.AddCreatures(battle, TestHelper.Right(battle), 100111, 20.2f, 22.3f, 22.5f);
 
-        Assert.True(TestHelper.Cast(TestHelper.Spell(battle, 207022), null, _point));
+        Assert.True(cast(battle, 207022));
 
         Assert.Equal(new[] { true, true, false }, enemies.Select(a => a.Dead));
         Assert.Equal(2, TestHelper.Left(battle).TroopsNum);
@@ -344,7 +349,7 @@ public class UnitSkillTests2
         Battle battle = TestHelper.NewBattle();
         Actor ally = add(battle, Dummy);
 
-        Assert.True(TestHelper.Cast(TestHelper.Spell(battle, 207023), null, _point));
+        Assert.True(cast(battle, 207023));
 
         TestHelper.Run(battle, 3.5f);
         Assert.Equal(1000 - 3 * 300, attri(ally, AttriType.curHp));
