@@ -284,6 +284,8 @@ public class UnitSkillTests2
         Assert.Equal(0, shots[1].Frame);
         Assert.InRange(shots[2].Frame, 74, 76);
         Assert.InRange(shots[3].Frame - shots[2].Frame, 75, 76);
+        TestHelper.Run(battle, 10);
+        Assert.Equal(1000 - 3 * 100, attri(targets[0], AttriType.curHp));
     }
 
     [Fact]
