@@ -34,6 +34,7 @@ public class SplitPng : MonoBehaviour
 
         // 把图片保存成png
         byte[] data = texture.EncodeToPNG();
+        Destroy(texture);
         // Writes into a tmp folder under the Assets folder; the folder must already exist, or
         // WriteAllBytes throws.
         File.WriteAllBytes(Application.dataPath + "/tmp/" + sprite.name + ".png", data);

@@ -43,6 +43,20 @@ namespace UnityEngine
             return (T)original.MemberwiseClone();
         }
 
+        /// <summary>Frees what <paramref name="obj"/> holds; a texture lets go of its pixels.</summary>
+        public static void Destroy(Object obj)
+        {
+            if (obj != null)
+            {
+                obj.release();
+            }
+        }
+
+        /// <summary>Frees what this object holds.</summary>
+        protected virtual void release()
+        {
+        }
+
         /// <summary>The components of type <typeparamref name="T"/> on every active GameObject, in creation order.</summary>
         public static T[] FindObjectsOfType<T>() where T : Component
         {

@@ -62,6 +62,11 @@ namespace UnityEngine
             return builder.Save();
         }
 
+        protected override void release()
+        {
+            _pixels = null;
+        }
+
         /// <summary>The picture in a PNG file.</summary>
         internal static Texture2D FromPNG(byte[] data)
         {

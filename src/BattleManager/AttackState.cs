@@ -261,10 +261,13 @@ namespace BattleManager
                     {
                         _attackComponent.ResetTarget();
                         _attackComponent.ResetCD();
-                        // The cooldown is reset here, so the pending cooldown timer is disposed to
+                        // The cooldown is reset here, so a pending cooldown timer is disposed to
                         // stop it firing later.
-                        _attackIntervalTask.DeposeTimer();
-                        _attackIntervalTask = null;
+                        if (_attackIntervalTask != null)
+                        {
+                            _attackIntervalTask.DeposeTimer();
+                            _attackIntervalTask = null;
+                        }
                         _fsm.SetActiveState(typeof(IdleState));
                     }
                 }

@@ -16,8 +16,8 @@ namespace BattleManager
 
         /// <summary>
         /// Damage falls off in squared-distance rings from args[1]. Inside Fareal it is full
-        /// damage, up to Harea it is scaled by Hfact, and up to Qarea by Qfact. Beyond Qarea the
-        /// damage is still applied unscaled.
+        /// damage, up to Harea it is scaled by Hfact, and up to Qarea by Qfact. Beyond Qarea there
+        /// is no damage.
         /// </summary>
         private void GroundFissure(Actor owner, List<Actor> targets, DataSkill skillData, params object[] args)
         {
@@ -38,6 +38,10 @@ namespace BattleManager
                 else if (len <= skillData.Qarea)
                 {
                     ds.A3_addtionAtkValue *= skillData.Qfact;
+                }
+                else
+                {
+                    continue;
                 }
                 target.OnActorUnderAttackEvent(ds);
             }

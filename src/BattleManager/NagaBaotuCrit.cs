@@ -23,16 +23,16 @@ namespace BattleManager
             damageSource.CritRate = 100;
             damageSource.CritValue = 1.5f;
             // The roll is compared against dodgeChance: a roll above it hits and applies the first
-            // buff, otherwise a dodge text is shown above the owner at the unit's CosY height.
+            // buff, otherwise a dodge text is shown above the target at its CosY height.
             if (target.Battle.random.Range(1, 99) > target.GetComponent<AttriComponent>(ComponentType.AttriComponent).Get(AttriType.dodgeChance)){
                 target.OnActorUnderAttackEvent(damageSource);
                 target.GetComponent<BuffComponent>(ComponentType.BuffComponent).AddBuff(_owner, _data.BuffId[0]);
             }
             else
             {
-                DataUnit unitData = DataBaseConfig<UnitConfig>.Instance.GetData(_owner.DataID);
-                var uipos = _owner.Transform.Position + new Vector3(0, unitData.CosY, 0);
-                _owner.OnActorShowDodgeFontEvent(uipos);
+                DataUnit unitData = DataBaseConfig<UnitConfig>.Instance.GetData(target.DataID);
+                var uipos = target.Transform.Position + new Vector3(0, unitData.CosY, 0);
+                target.OnActorShowDodgeFontEvent(uipos);
             }
         }
     }

@@ -29,8 +29,7 @@ namespace BattleManager
                 }
             }
 
-            // targets[0] is read before the count check, so an empty list throws.
-            if (!targets[0].Dead && targets.Count > 1)
+            if (targets.Count > 1 && !targets[0].Dead)
             {
                 Actor sourcetarget_0 = targets[0];
                 // The first two targets become source and destination; whatever remains in the

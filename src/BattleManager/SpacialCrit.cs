@@ -30,9 +30,9 @@ namespace BattleManager
             }
             else
             {
-                DataUnit config = DataBaseConfig<UnitConfig>.Instance.GetData(_owner.DataID);
-                Vector3 pos = _owner.Transform.Position + new Vector3(0, config.CosY, 0);
-                _owner.OnActorShowDodgeFontEvent(pos);
+                DataUnit config = DataBaseConfig<UnitConfig>.Instance.GetData(target.DataID);
+                Vector3 pos = target.Transform.Position + new Vector3(0, config.CosY, 0);
+                target.OnActorShowDodgeFontEvent(pos);
             }
         }
     }

@@ -53,6 +53,7 @@ namespace BattleManager
 					_nextTime = eclipseTime + _interval;
 					return false;
 				}
+				DeposeTimer();
 				return true;
 			}
 			return false;
@@ -61,6 +62,10 @@ namespace BattleManager
 		public void DeposeTimer()
 		{
 			_deposed = true;
+			if(_owner != null)
+			{
+				_owner.ActorDeadEvent -= actorDead;
+			}
 		}
 		
         private void actorDead(Actor source)

@@ -27,10 +27,9 @@ namespace BattleManager
                 if (target.Dead == false)
                 {
                     // Distance is measured to the target's edge, then squared, so CheckRange is
-                    // compared as a squared distance. A unit overlapping the point gives a
-                    // negative length that squares to a positive value.
+                    // compared as a squared distance. A unit overlapping the point counts as 0.
                     float len = (target.Transform.Position - (Vector3)args[1]).Length() - target.Transform.Radius;
-                    len *= len;
+                    len = len > 0 ? len * len : 0;
                     if (len <= _targetCfg.CheckRange)
                     {
                         _skillTargetList.Add(target);

@@ -42,6 +42,7 @@ public class ConfigTests
         UnitConfig units = DataBaseConfig<UnitConfig>.Instance;
 
         Assert.Equal("步兵", units.GetData(100111).Name);
+        Assert.Equal("法师", DataBaseConfig<HeadConfig>.Instance.GetData(2).Title);
         DataUnit missing = null;
         string log = captureLog(() => missing = units.GetData(424242));
         Assert.Null(missing);

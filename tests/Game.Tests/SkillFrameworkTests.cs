@@ -132,6 +132,26 @@ public class SkillFrameworkTests
     }
 
     [Fact]
+    public void SummonSwingOutlastingTheCooldownEndsWhenItsTargetDies()
+    {
+        Battle battle = TestHelper.NewBattle();
+        Actor unit = TestHelper.AddCreature(battle, TestHelper.Left(battle), 100111, 10);
+        Actor target = dummy(battle, 11.2f);
+        skills(unit).AddSkills(new[] { 201010 });
+        TestHelper.Attri(unit).Set(AttriType.atkSpeed, 5);
+        while (unit.CurrentState == ActorState.Move)
+        {
+            battle.Update(TestHelper.Frame);
+        }
+
+        TestHelper.Run(battle, 0.25f);
+        Assert.Equal(ActorState.AttackSwing, unit.CurrentState);
+        target.OnActorDeadEvent(null);
+        TestHelper.Run(battle, TestHelper.Frame);
+        Assert.NotEqual(ActorState.AttackSwing, unit.CurrentState);
+    }
+
+    [Fact]
     public void TargetedProjectileHitsItsTargetAndGoes()
     {
         Battle battle = TestHelper.NewBattle();

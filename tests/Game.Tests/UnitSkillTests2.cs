@@ -296,7 +296,7 @@ public class UnitSkillTests2
 
         Assert.True(cast(battle, 207019));
 
-        Assert.Equal(new[] { 200f, 100, 50, 200 }, targets.Select(t => 1000 - attri(t, AttriType.curHp)));
+        Assert.Equal(new[] { 200f, 100, 50, 0 }, targets.Select(t => 1000 - attri(t, AttriType.curHp)));
     }
 
     [Fact]
