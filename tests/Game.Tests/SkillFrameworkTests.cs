@@ -139,10 +139,7 @@ public class SkillFrameworkTests
         Actor target = dummy(battle, 11.2f);
         skills(unit).AddSkills(new[] { 201010 });
         TestHelper.Attri(unit).Set(AttriType.atkSpeed, 5);
-        while (unit.CurrentState == ActorState.Move)
-        {
-            battle.Update(TestHelper.Frame);
-        }
+        Assert.True(TestHelper.RunUntil(battle, () => unit.CurrentState != ActorState.Move));
 
         TestHelper.Run(battle, 0.25f);
         Assert.Equal(ActorState.AttackSwing, unit.CurrentState);
