@@ -27,11 +27,11 @@ namespace BattleManager
         /// <summary>
         /// 攻击开始实施时的定时器
         /// </summary>
-        private Timer _attackSuccess;
+        private Timer _attackHitTask;
         /// <summary>
         /// 释放技能时的定时器
         /// </summary>
-        private Timer _skillSuccess;
+        private Timer _skillCastTask;
         /// <summary>
         /// 攻击组件
         /// </summary>
@@ -59,7 +59,7 @@ namespace BattleManager
 
             float frontSwing = _attackComponent.FrontSwing;
             // Fires once at the front-swing point to land the hit.
-            _attackSuccess = Owner.AddTimer(frontSwing, 1, attack);
+            _attackHitTask = Owner.AddTimer(frontSwing, 1, attack);
             
             // Keeps the state from outlasting the cooldown, e.g. a total swing of 1.2 with an
             // interval of 0.8 ends at 0.8.
@@ -102,16 +102,16 @@ namespace BattleManager
                 _attackEndTask = null;
             }
 
-            if (_attackSuccess != null)
+            if (_attackHitTask != null)
             {
-                _attackSuccess.DeposeTimer();
-                _attackSuccess = null;
+                _attackHitTask.DeposeTimer();
+                _attackHitTask = null;
             }
 
-            if (_skillSuccess != null)
+            if (_skillCastTask != null)
             {
-                _skillSuccess.DeposeTimer();
-                _skillSuccess = null;
+                _skillCastTask.DeposeTimer();
+                _skillCastTask = null;
             }
 
             if (_skillEndTask != null)
@@ -129,10 +129,9 @@ namespace BattleManager
                     CastSkillMessage castSkillMessage = message as CastSkillMessage;
                     if (castSkillMessage != null)
                     {
-                        int skillId = castSkillMessage.SkillID;
                         // The result is not null-checked here; an unknown skill id throws at the
                         // BulletType read.
-                        var skillData = DataBaseConfig<SkillConfig>.Instance.GetData(skillId);
+                        var skillData = DataBaseConfig<SkillConfig>.Instance.GetData(castSkillMessage.SkillID);
                         _skillComponent = Owner.GetComponent<SkillComponent>(ComponentType.SkillComponent);
                         // BulletType 3 drops the normal hit and end timers, then plays the skill
                         // on the attack swing timing and ends through attackEnd without resetting
@@ -146,10 +145,10 @@ namespace BattleManager
                                 _attackEndTask = null;
                             }
 
-                            if (_attackSuccess != null)
+                            if (_attackHitTask != null)
                             {
-                                _attackSuccess.DeposeTimer();
-                                _attackSuccess = null;
+                                _attackHitTask.DeposeTimer();
+                                _attackHitTask = null;
                             }
 
                             if (skillData.SwingAni == 2)
@@ -161,7 +160,7 @@ namespace BattleManager
                                 Owner.ChgActorState(ActorState.AttackSwing);
                             }
 
-                            _skillSuccess = Owner.AddTimer(_attackComponent.FrontSwing, 1, castSkill);
+                            _skillCastTask = Owner.AddTimer(_attackComponent.FrontSwing, 1, castSkill);
                             _skillEndTask = Owner.AddTimer(_attackComponent.TotalSwing, 1, attackEnd);
                         }
                         else
@@ -171,14 +170,14 @@ namespace BattleManager
                                 Owner.ChgActorState(ActorState.Attack3Swing);
                                 // SwingAni 2 leaves the normal attack timers running, so both the
                                 // hit and the skill can fire within one swing.
-                                _skillSuccess = Owner.AddTimer(_attackComponent.FrontSwing, 1, castSkill);
+                                _skillCastTask = Owner.AddTimer(_attackComponent.FrontSwing, 1, castSkill);
                                 _skillEndTask = Owner.AddTimer(_attackComponent.TotalSwing, 1, castEnd);
                             }
                             else if (skillData.SwingAni == 3)
                             {
                                 //3攻击技能
                                 Owner.ChgActorState(ActorState.Attack3Swing);
-                                _skillSuccess = Owner.AddTimer(_attackComponent.FrontSwing, 1, castSkill);
+                                _skillCastTask = Owner.AddTimer(_attackComponent.FrontSwing, 1, castSkill);
                                 _skillEndTask = Owner.AddTimer(_attackComponent.TotalSwing, 1, castEnd);
                                 // SwingAni 3 uses the same timing as 2 but cancels the normal hit
                                 // and its end.
@@ -187,10 +186,10 @@ namespace BattleManager
                                     _attackEndTask.DeposeTimer();
                                     _attackEndTask = null;
                                 }
-                                if (_attackSuccess != null)
+                                if (_attackHitTask != null)
                                 {
-                                    _attackSuccess.DeposeTimer();
-                                    _attackSuccess = null;
+                                    _attackHitTask.DeposeTimer();
+                                    _attackHitTask = null;
                                 }
                             }
                             else if (skillData.SwingAni == 1)
@@ -202,16 +201,16 @@ namespace BattleManager
                                     _attackEndTask = null;
                                 }
 
-                                if (_attackSuccess != null)
+                                if (_attackHitTask != null)
                                 {
-                                    _attackSuccess.DeposeTimer();
-                                    _attackSuccess = null;
+                                    _attackHitTask.DeposeTimer();
+                                    _attackHitTask = null;
                                 }
                                 // SwingAni 1 uses the skill component's own swing times and sets
                                 // the cooldown straight away.
                                 Owner.ChgActorState(ActorState.SkillSwing);
                                 _attackComponent.SetCD();
-                                _skillSuccess = Owner.AddTimer(_skillComponent.FrontSwing, 1, castSkill);
+                                _skillCastTask = Owner.AddTimer(_skillComponent.FrontSwing, 1, castSkill);
                                 _skillEndTask = Owner.AddTimer(_skillComponent.TotalSwing, 1, () =>
                                 {
                                     // Picks a fresh target before ending, because the skill may
