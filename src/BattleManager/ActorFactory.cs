@@ -95,8 +95,8 @@ namespace BattleManager
             {
                 actor = new Actor(pos);
 
-                CreatorComponent factoryComponent = new CreatorComponent();
-                actor.AddComponent(ComponentType.CreatorComponent, factoryComponent);
+                CreatorComponent creatorComponent = new CreatorComponent();
+                actor.AddComponent(ComponentType.CreatorComponent, creatorComponent);
 
                 actor.ActorType = ActorType.Structure;
                 actor.DataID = dataID;

@@ -166,9 +166,9 @@ namespace BattleManager
                 }
                 Point destinationPoint = _map.GetGridByPosition(destination);
 
-                int clientBattleLine = _actor.Player.PlayerBattleLine;
+                int homeBattleLine = _actor.Player.PlayerBattleLine;
                 // With two battle lines numbered 0 and 1, this flips 0 to 1 and 1 to 0.
-                int targetBattleLine = (clientBattleLine + 1) % 2;
+                int targetBattleLine = (homeBattleLine + 1) % Battle.BattleLineCount;
 
                 // The effect is played at the position before the move and again after it, so both
                 // ends of the teleport show it.
