@@ -39,9 +39,9 @@ namespace BattleManager
 
         private Actor _owner;
 
-		public bool CheckTimer(float eclipseTime)
+		public bool CheckTimer(float timeSinceStart)
 		{
-			if(eclipseTime >= _nextTime)
+			if(timeSinceStart >= _nextTime)
 			{
 				_task.Invoke();
 				_count ++;
@@ -50,7 +50,7 @@ namespace BattleManager
 				{
 					// Measured from the firing tick, so delays accumulate: interval 0.5 fired at
 					// 2.6 gives 3.1.
-					_nextTime = eclipseTime + _interval;
+					_nextTime = timeSinceStart + _interval;
 					return false;
 				}
 				DeposeTimer();
