@@ -153,7 +153,7 @@ namespace BattleManager
 
         protected override void Fly(float deltaTime)
         {
-            float left = moveTowards(_endPoint, deltaTime);
+            float distanceLeft = moveTowards(_endPoint, deltaTime);
             List<Actor> enemies = _actor.Battle.GetBattleLineActors(_actor.MyBattleLine, _actor.Player.EnemyGroup);
             for (int i = 0; i < enemies.Count; i++)
             {
@@ -165,7 +165,7 @@ namespace BattleManager
                     enemy.OnActorUnderAttackEvent(_damageSource);
                 }
             }
-            if (left <= 0)
+            if (distanceLeft <= 0)
             {
                 Destroy();
             }

@@ -24,8 +24,7 @@ namespace BattleManager
         public Vector3 GetCenter()
         {
             // For example, x=2, y=0, width=10, height=4 gives (7, 0, 2).
-            Vector3 center = new Vector3(_x + _width / 2, 0, _y + _height / 2);
-            return center;
+            return new Vector3(_x + _width / 2, 0, _y + _height / 2);
         }
 
         public Vector3 GetEdge(GroupDef group)
