@@ -43,7 +43,7 @@ namespace BattleManager
                 // applied directly through TakenDamage.
                 if ((int)attriCmp.Get(AttriType.unitSpType) == 1 &&  targets[i].Player.ID != owner.Player.ID) //敌方法师
                 {
-                    var damageSource = new DamageSource(owner, 0,90, 7, eDamageType.Skill);
+                    var damageSource = new DamageSource(owner, 0,90, (int)eAttackType.Magic, eDamageType.Skill);
                     attriCmp.TakenDamage(damageSource);
                 }
             }

@@ -39,7 +39,7 @@ namespace BattleManager
             if ((int)spType == 1)
             {
                 // Damage is only dealt to targets whose unitSpType truncates to exactly 1.
-                DamageSource damageSource = new DamageSource(owner, 0, 300, 8, eDamageType.Skill);
+                DamageSource damageSource = new DamageSource(owner, 0, 300, (int)eAttackType.Pure, eDamageType.Skill);
                 att.TakenDamage(damageSource);
             }
             if (skillData.EffectTarget!=0)

@@ -26,7 +26,7 @@ namespace BattleManager
             owner.OnActorCreateBulletEvent(bullet.ActorID, bullet.Config.id, owner.ActorID, targets[0].ActorID);
             bullet.InitProjectile(owner, targets[0], (eDamageType)skillData.BulletType);
             AttriComponent recordScript = owner.GetComponent<AttriComponent>(ComponentType.AttriComponent);
-            DamageSource damageSource = new DamageSource(owner, 1, skillData.SpecialValue, 8, eDamageType.Skill);
+            DamageSource damageSource = new DamageSource(owner, 1, skillData.SpecialValue, (int)eAttackType.Pure, eDamageType.Skill);
             damageSource.A1_baseAtkValue = 0;
             recordScript.TakenDamage(damageSource);
         }
