@@ -28,7 +28,7 @@ namespace BattleManager
                 if (actor.Dead == false)
                 { 
                     // NormalReduce is 1 only for the directly hit unit and 0 for the splash units.
-                    _damageSource.NormalReduce = (object)actor == (object)target ? 1 : 0;
+                    _damageSource.NormalReduce = actor == target ? 1 : 0;
                     if (actor.ActorID == target.ActorID)
                     {
                         DYLog.Log("target" + target.ActorID);

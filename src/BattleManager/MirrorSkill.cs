@@ -34,13 +34,13 @@ namespace BattleManager
                     // only.
                     var _pos = owner.Transform.Position + new Vector3(owner.Battle.random.Range(-1, 1), 0,
                               owner.Battle.random.Range(-1, 1));
-                    var clone = owner.Battle.AddActor(ActorType.Creature, _pos, owner.Player, (int)skillData.SummonID[i], owner.MyBattleLine, CreateActorType.Normal);
+                    var clone = owner.Battle.AddActor(ActorType.Creature, _pos, owner.Player, skillData.SummonID[i], owner.MyBattleLine, CreateActorType.Normal);
                     owner.OnActorCreateEffectEvent(clone.ActorID, skillData.EffectMe, _pos);
-                    AttriComponent cloneAttri = (AttriComponent)clone.GetComponent<AttriComponent>(ComponentType.AttriComponent);
+                    AttriComponent cloneAttri = clone.GetComponent<AttriComponent>(ComponentType.AttriComponent);
                     // The clone copies the owner's current HP, not its max HP, and half of both
                     // minAtk and maxAtk. For example, maxAtk 80 gives the clone 40.
                     AttriComponent ownerAttri =
-                        (AttriComponent) owner.GetComponent<AttriComponent>(ComponentType.AttriComponent);
+                        owner.GetComponent<AttriComponent>(ComponentType.AttriComponent);
                     float hp = ownerAttri.Get(AttriType.curHp);  //hp为自身当前血量
                     cloneAttri.Set(AttriType.curHp,hp);
                     cloneAttri.Set(AttriType.minAtk, ownerAttri.Get(AttriType.minAtk)*0.5f);//攻击力为自己的 50%

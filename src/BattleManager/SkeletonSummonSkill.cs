@@ -28,8 +28,8 @@ namespace BattleManager
             // along Z than the first.
             var _pos = owner.Transform.Position + new Vector3(owner.Battle.random.Range(-1, 1), 0,
                            owner.Battle.random.Range(-1, 1));
-            var clone = owner.Battle.AddActor(ActorType.Creature, _pos, owner.Player, (int)skillData.SummonID[0], owner.MyBattleLine, CreateActorType.Normal);
-            var clone2 = owner.Battle.AddActor(ActorType.Creature, _pos + new Vector3(0, 0, 1), owner.Player, (int)skillData.SummonID[0], owner.MyBattleLine, CreateActorType.Normal);
+            var clone = owner.Battle.AddActor(ActorType.Creature, _pos, owner.Player, skillData.SummonID[0], owner.MyBattleLine, CreateActorType.Normal);
+            var clone2 = owner.Battle.AddActor(ActorType.Creature, _pos + new Vector3(0, 0, 1), owner.Player, skillData.SummonID[0], owner.MyBattleLine, CreateActorType.Normal);
             NeighbourComponent neighbourComponent = owner.GetComponent<NeighbourComponent>(ComponentType.NeighbourComponent);
             List<Actor> _allies = neighbourComponent.Allies;//其他队友
             for (int _index = 0; _index < _allies.Count; ++_index)
@@ -53,7 +53,7 @@ namespace BattleManager
                             // belongs to the owner's player.
                             var _pos2 = ally.Transform.Position + new Vector3(owner.Battle.random.Range(-2, 2), 0,
                                             owner.Battle.random.Range(-2, 2));
-                            var _clone2 = owner.Battle.AddActor(ActorType.Creature, _pos2, owner.Player, (int)skillData.SummonID[0], owner.MyBattleLine, CreateActorType.Normal);
+                            var _clone2 = owner.Battle.AddActor(ActorType.Creature, _pos2, owner.Player, skillData.SummonID[0], owner.MyBattleLine, CreateActorType.Normal);
                         }
                     }
                 }

@@ -36,7 +36,7 @@ namespace BattleManager
             // The new unit has the same id as the buried target but belongs to the owner's player
             // and battle line.
             var clone = owner.Battle.AddActor(ActorType.Creature, pos, owner.Player, (int)id, owner.MyBattleLine, CreateActorType.Normal);
-            var cloneAttri = (AttriComponent)clone.GetComponent<AttriComponent>(ComponentType.AttriComponent);
+            var cloneAttri = clone.GetComponent<AttriComponent>(ComponentType.AttriComponent);
 		    // ChangeAttriNum is read with the same index as ChangeAttriId, so it must be at least
 		    // as long.
 		    for (int i = 0; i < _data.ChangeAttriId.Length; i++)
