@@ -31,10 +31,10 @@ namespace BattleManager
                 // makes to that list during the loop affects which buffs are visited.
                 for (int j = 0; j < buffList.Count; j++)
                 {
-                    DataBuff _dataBuff = DataBaseConfig<BuffConfig>.Instance.GetData(buffList[j].ID);
-                    if (_dataBuff.CanDispel) //能够吸收的buff
+                    DataBuff buffData = DataBaseConfig<BuffConfig>.Instance.GetData(buffList[j].ID);
+                    if (buffData.CanDispel) //能够吸收的buff
                     {
-                        DYLog.Log(targets[i].ActorID + "被吸收BUFF" + _dataBuff.Name);
+                        DYLog.Log(targets[i].ActorID + "被吸收BUFF" + buffData.Name);
                         buffList[j].OnBuffVanish();
                     }
                 }

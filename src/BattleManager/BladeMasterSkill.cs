@@ -23,27 +23,27 @@ namespace BattleManager
             MelreNo.Log("剑圣分身");
             Vector3 pos = owner.Transform.Position;
             Actor copy = owner.Battle.AddActor(ActorType.Creature, pos, owner.Player, _data.SummonID[0], owner.MyBattleLine, CreateActorType.Normal);
-            var attriComponentSelf = copy.GetComponent<AttriComponent>(ComponentType.AttriComponent);
+            var copyAttri = copy.GetComponent<AttriComponent>(ComponentType.AttriComponent);
             for (int i = 0; i < _data.ChangeAttriId.Length; i++)
             {
                 // ChangeAttriId and ChangeAttriNum are paired by index; ChangeAttriNum must be at
                 // least as long.
-                attriComponentSelf.Set((AttriType)_data.ChangeAttriId[i], _data.ChangeAttriNum[i]);
+                copyAttri.Set((AttriType)_data.ChangeAttriId[i], _data.ChangeAttriNum[i]);
             }
             if (_data.SummonSkill[0] != 0)
             {
                 copy.GetComponent<SkillComponent>(ComponentType.SkillComponent).AddSkills(_data.SummonSkill);
             }
             // Clients are told to refresh the copy's attributes after the overrides above.
-            MsgDef.SyncEvent msgevent = new MsgDef.SyncEvent();
-            msgevent.eventType = (int)MsgDef.SyncType.editor_AttriRefresh;
-            msgevent.id = copy.ActorID;
-            copy.Battle.SyncSystem.PushBattleEvent(msgevent);
+            MsgDef.SyncEvent refreshEvent = new MsgDef.SyncEvent();
+            refreshEvent.eventType = (int)MsgDef.SyncType.editor_AttriRefresh;
+            refreshEvent.id = copy.ActorID;
+            copy.Battle.SyncSystem.PushBattleEvent(refreshEvent);
             
-            MsgDef.SyncEvent msgevent2 = new MsgDef.SyncEvent();
-            msgevent2.eventType = (int)MsgDef.SyncType.editor_SummonTransEvent;
-            msgevent2.id = copy.ActorID;
-            copy.Battle.SyncSystem.PushBattleEvent(msgevent2);
+            MsgDef.SyncEvent transEvent = new MsgDef.SyncEvent();
+            transEvent.eventType = (int)MsgDef.SyncType.editor_SummonTransEvent;
+            transEvent.id = copy.ActorID;
+            copy.Battle.SyncSystem.PushBattleEvent(transEvent);
         }
     }
 }

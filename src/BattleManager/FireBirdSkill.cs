@@ -24,9 +24,9 @@ namespace BattleManager
             DYLog.Log("进击吧，火鸟。。。。");
             for (int i = 0; i < targets.Count;i++)
             {
-                Projectile p = owner.Battle.AddBullet(owner.Transform.Position, owner.Player, skillData.BulletID, owner.MyBattleLine, null);
-                owner.OnActorCreateBulletEvent(p.ActorID, p.Config.id, owner.ActorID, targets[i].ActorID);
-                p.InitProjectile(owner, targets[i], (eDamageType)skillData.BulletType);
+                Projectile bullet = owner.Battle.AddBullet(owner.Transform.Position, owner.Player, skillData.BulletID, owner.MyBattleLine, null);
+                owner.OnActorCreateBulletEvent(bullet.ActorID, bullet.Config.id, owner.ActorID, targets[i].ActorID);
+                bullet.InitProjectile(owner, targets[i], (eDamageType)skillData.BulletType);
             }
 
             // SummonCount must have at least one element. A value of 1 or less means only the
@@ -43,9 +43,9 @@ namespace BattleManager
                         {
                             continue;
                         }
-                        Projectile p = owner.Battle.AddBullet(owner.Transform.Position, owner.Player, skillData.BulletID, owner.MyBattleLine, null);
-                        owner.OnActorCreateBulletEvent(p.ActorID, p.Config.id, owner.ActorID, targets[i].ActorID);
-                        p.InitProjectile(owner, targets[i], (eDamageType)skillData.BulletType);
+                        Projectile bullet = owner.Battle.AddBullet(owner.Transform.Position, owner.Player, skillData.BulletID, owner.MyBattleLine, null);
+                        owner.OnActorCreateBulletEvent(bullet.ActorID, bullet.Config.id, owner.ActorID, targets[i].ActorID);
+                        bullet.InitProjectile(owner, targets[i], (eDamageType)skillData.BulletType);
                     }
                 });
             }

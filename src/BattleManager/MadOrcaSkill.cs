@@ -4,7 +4,7 @@ namespace BattleManager
 {
     public class MadOrcaSkill : SkillBase
     {
-        int _lastrate = 0;
+        int _lastRate = 0;
         public MadOrcaSkill()
             : base()
         {
@@ -31,10 +31,10 @@ namespace BattleManager
             // Only the change since the last cast is added, so the bonus tracks the current HP
             // band rather than piling up. If HP is regained, rate drops and the delta is negative,
             // which removes part of the bonus.
-            if (rate != _lastrate)
+            if (rate != _lastRate)
             {
-                attriComponent.Add((AttriType)skillData.ChangeAttriId[0], (rate - _lastrate) * skillData.ChangeAttriNum[0]);
-                _lastrate = rate;
+                attriComponent.Add((AttriType)skillData.ChangeAttriId[0], (rate - _lastRate) * skillData.ChangeAttriNum[0]);
+                _lastRate = rate;
             }
         }
     }

@@ -32,10 +32,10 @@ namespace BattleManager
                 {
                     // Each clone is placed at a random offset from the owner on the X and Z axes
                     // only.
-                    var _pos = owner.Transform.Position + new Vector3(owner.Battle.random.Range(-1, 1), 0,
+                    var pos = owner.Transform.Position + new Vector3(owner.Battle.random.Range(-1, 1), 0,
                               owner.Battle.random.Range(-1, 1));
-                    var clone = owner.Battle.AddActor(ActorType.Creature, _pos, owner.Player, skillData.SummonID[i], owner.MyBattleLine, CreateActorType.Normal);
-                    owner.OnActorCreateEffectEvent(clone.ActorID, skillData.EffectMe, _pos);
+                    var clone = owner.Battle.AddActor(ActorType.Creature, pos, owner.Player, skillData.SummonID[i], owner.MyBattleLine, CreateActorType.Normal);
+                    owner.OnActorCreateEffectEvent(clone.ActorID, skillData.EffectMe, pos);
                     AttriComponent cloneAttri = clone.GetComponent<AttriComponent>(ComponentType.AttriComponent);
                     // The clone copies the owner's current HP, not its max HP, and half of both
                     // minAtk and maxAtk. For example, maxAtk 80 gives the clone 40.

@@ -23,8 +23,8 @@ namespace BattleManager
 		void PullAir(Actor owner, List<Actor> targets)
 		{
             DYLog.Log("拉我作甚！！！");
-            Point _coord;
-            _coord = new Point();
+            Point coord;
+            coord = new Point();
             // Only the first target is used. Targets on a different battle line are ignored
             // entirely.
             var target = targets[0];
@@ -32,12 +32,12 @@ namespace BattleManager
 		    {
 		        Map map = owner.GetBattleMap();
                 // Looks for a free grid cell half a unit ahead of the owner along its heading.
-                bool isValid = map.GetUnitValidPosition(owner.Transform.Position + owner.Transform.Heading*0.5f,ref _coord);
+                bool isValid = map.GetUnitValidPosition(owner.Transform.Position + owner.Transform.Heading*0.5f,ref coord);
                 // If no cell is free the target is not moved, but its attack is still interrupted
                 // below.
                 if (isValid)
                 {
-                    var pos = map.GetGridPosition(_coord.X, _coord.Y);
+                    var pos = map.GetGridPosition(coord.X, coord.Y);
                     target.Transform.Position = pos;
                     target.OnActorChgPositionEvent(pos);
                 }

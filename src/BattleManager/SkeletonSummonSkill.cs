@@ -26,15 +26,15 @@ namespace BattleManager
 			DYLog.Log("施放大死灵法师召唤技能 " + skillData.Name);      
             // Both summons use only the first SummonID. The second one is placed one unit further
             // along Z than the first.
-            var _pos = owner.Transform.Position + new Vector3(owner.Battle.random.Range(-1, 1), 0,
+            var pos = owner.Transform.Position + new Vector3(owner.Battle.random.Range(-1, 1), 0,
                            owner.Battle.random.Range(-1, 1));
-            var clone = owner.Battle.AddActor(ActorType.Creature, _pos, owner.Player, skillData.SummonID[0], owner.MyBattleLine, CreateActorType.Normal);
-            var clone2 = owner.Battle.AddActor(ActorType.Creature, _pos + new Vector3(0, 0, 1), owner.Player, skillData.SummonID[0], owner.MyBattleLine, CreateActorType.Normal);
+            var clone = owner.Battle.AddActor(ActorType.Creature, pos, owner.Player, skillData.SummonID[0], owner.MyBattleLine, CreateActorType.Normal);
+            var clone2 = owner.Battle.AddActor(ActorType.Creature, pos + new Vector3(0, 0, 1), owner.Player, skillData.SummonID[0], owner.MyBattleLine, CreateActorType.Normal);
             NeighbourComponent neighbourComponent = owner.GetComponent<NeighbourComponent>(ComponentType.NeighbourComponent);
-            List<Actor> _allies = neighbourComponent.Allies;//其他队友
-            for (int _index = 0; _index < _allies.Count; ++_index)
+            List<Actor> allies = neighbourComponent.Allies;//其他队友
+            for (int index = 0; index < allies.Count; ++index)
             {
-                var ally = _allies[_index];
+                var ally = allies[index];
                 // A CheckRange of 0 or less disables the extra spawns altogether, whatever the
                 // result of CheckInRange.
                 if (_triggerCondition.CheckRange > 0 && CheckInRange(ally))
@@ -51,9 +51,9 @@ namespace BattleManager
                             attriCmp.Set(AttriType.skeletonTimes,skeletonTimes-1);
                             // The extra summon lands within ±2 of that ally on X and Z, and
                             // belongs to the owner's player.
-                            var _pos2 = ally.Transform.Position + new Vector3(owner.Battle.random.Range(-2, 2), 0,
+                            var allyPos = ally.Transform.Position + new Vector3(owner.Battle.random.Range(-2, 2), 0,
                                             owner.Battle.random.Range(-2, 2));
-                            var _clone2 = owner.Battle.AddActor(ActorType.Creature, _pos2, owner.Player, skillData.SummonID[0], owner.MyBattleLine, CreateActorType.Normal);
+                            var allyClone = owner.Battle.AddActor(ActorType.Creature, allyPos, owner.Player, skillData.SummonID[0], owner.MyBattleLine, CreateActorType.Normal);
                         }
                     }
                 }

@@ -31,15 +31,15 @@ namespace BattleManager
 
             if (targets.Count > 1 && !targets[0].Dead)
             {
-                Actor sourcetarget_0 = targets[0];
+                Actor source = targets[0];
                 // The first two targets become source and destination; whatever remains in the
                 // list goes to AddBullet.
                 targets.RemoveAt(0);
-                Actor sourcetarget_1 = targets[0];
+                Actor destination = targets[0];
                 targets.RemoveAt(0);
-                Projectile bullet = sourcetarget_0.Battle.AddBullet(sourcetarget_0.Transform.Position, sourcetarget_0.Player, _data.BulletID, sourcetarget_0.MyBattleLine, targets);
-                sourcetarget_0.OnActorCreateBulletEvent(bullet.ActorID, bullet.Config.id, sourcetarget_0.ActorID, sourcetarget_1.ActorID);
-                bullet.InitProjectile(sourcetarget_0, sourcetarget_1, (eDamageType)_data.BulletType);
+                Projectile bullet = source.Battle.AddBullet(source.Transform.Position, source.Player, _data.BulletID, source.MyBattleLine, targets);
+                source.OnActorCreateBulletEvent(bullet.ActorID, bullet.Config.id, source.ActorID, destination.ActorID);
+                bullet.InitProjectile(source, destination, (eDamageType)_data.BulletType);
             }
         }
     }

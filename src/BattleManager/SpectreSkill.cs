@@ -43,14 +43,14 @@ namespace BattleManager
 		    {
                 cloneAttri.Set((AttriType)_data.ChangeAttriId[i], _data.ChangeAttriNum[i]);
             }
-            var evt = new MsgDef.SyncEvent();
-            evt.eventType = MsgDef.eBattleEvent.EVT_SHOW_APPEAR_EFFECT;
-            evt.id = clone.ActorID;
-            clone.Battle.SyncSystem.PushBattleEvent(evt);
-            var evt2 = new MsgDef.SyncEvent();
-            evt2.eventType = MsgDef.eBattleEvent.EVT_ADD_GUAGUA_EFFECT;
-            evt2.id = clone.ActorID;
-            clone.Battle.SyncSystem.PushBattleEvent(evt2);
+            var appearEvent = new MsgDef.SyncEvent();
+            appearEvent.eventType = MsgDef.eBattleEvent.EVT_SHOW_APPEAR_EFFECT;
+            appearEvent.id = clone.ActorID;
+            clone.Battle.SyncSystem.PushBattleEvent(appearEvent);
+            var guaguaEvent = new MsgDef.SyncEvent();
+            guaguaEvent.eventType = MsgDef.eBattleEvent.EVT_ADD_GUAGUA_EFFECT;
+            guaguaEvent.id = clone.ActorID;
+            clone.Battle.SyncSystem.PushBattleEvent(guaguaEvent);
         }
 	}
 }

@@ -28,13 +28,13 @@ namespace BattleManager
                 // shrinks to empty as shots go out.
                 if (targets.Count > 0)
                 {
-                    Actor targt_0 = targets[0];
+                    Actor target = targets[0];
                     // No shot if the target is dead or has changed lane, but it is still removed.
-                    if (!targt_0.Dead && owner.MyBattleLine == targt_0.MyBattleLine)
+                    if (!target.Dead && owner.MyBattleLine == target.MyBattleLine)
                     {
                         Projectile bullet = owner.Battle.AddBullet(owner.Transform.Position, owner.Player, skillData.BulletID, owner.MyBattleLine);
-                        owner.OnActorCreateBulletEvent(bullet.ActorID, bullet.Config.id, owner.ActorID, targt_0.ActorID);
-                        bullet.InitProjectile(owner, targt_0, (eDamageType)skillData.BulletType);
+                        owner.OnActorCreateBulletEvent(bullet.ActorID, bullet.Config.id, owner.ActorID, target.ActorID);
+                        bullet.InitProjectile(owner, target, (eDamageType)skillData.BulletType);
                     }
 
                     targets.RemoveAt(0);

@@ -22,40 +22,40 @@ namespace BattleManager
 		
         private void StrengthSkelet(Actor owner, List<Actor> targets, DataSkill skillData)
         {
-            int _count = 0;
+            int count = 0;
             NeighbourComponent neighbourComponent = owner.GetComponent<NeighbourComponent>(ComponentType.NeighbourComponent);
-            List<Actor> _allies = neighbourComponent.Allies;//其他队友
+            List<Actor> allies = neighbourComponent.Allies;//其他队友
             // Only allies with id 1453 inside the check range are counted. A CheckRange of 0 or
             // less counts none.
-            for (int _index = 0; _index < _allies.Count; ++_index)
+            for (int index = 0; index < allies.Count; ++index)
             {
-                var ally = _allies[_index];
+                var ally = allies[index];
                 if (_triggerCondition.CheckRange > 0 && CheckInRange(ally))
                 {
                     AttriComponent attriCmp = ally.GetComponent<AttriComponent>(ComponentType.AttriComponent);
                     if ((int)attriCmp.Get(AttriType.id) == 1453)
                     {
-                        _count++;
+                        count++;
                     }
                 }
             }
             // The count is capped at 4. For example, 6 skeletons with a ChangeAttriNum of 5 add
             // 20.
-            if (_count > 4) _count = 4;
-            AttriComponent cloneAttri = _owner.GetComponent<AttriComponent>(ComponentType.AttriComponent);
+            if (count > 4) count = 4;
+            AttriComponent ownerAttri = _owner.GetComponent<AttriComponent>(ComponentType.AttriComponent);
             // Add, not Set, is used, so repeated casts stack the bonus on top of earlier ones.
             for (int i = 0; i < skillData.ChangeAttriId.Length; i++)
             {
-                cloneAttri.Add((AttriType)skillData.ChangeAttriId[i], skillData.ChangeAttriNum[i] * _count);
+                ownerAttri.Add((AttriType)skillData.ChangeAttriId[i], skillData.ChangeAttriNum[i] * count);
             }
             var syncEvent = new MsgDef.SyncEvent();
             syncEvent.eventType = MsgDef.eBattleEvent.EVT_CREATEEFFECT;
             syncEvent.id = owner.ActorID;
             // The effect event lasts for the owner's aliveTime.
             syncEvent.iArg1 = 54;
-            syncEvent.fArg2 = cloneAttri.Get(AttriType.aliveTime);
+            syncEvent.fArg2 = ownerAttri.Get(AttriType.aliveTime);
             _owner.Battle.SyncSystem.PushBattleEvent(syncEvent);
-            DYLog.Log("属性改变后:" + cloneAttri.Get((AttriType)skillData.ChangeAttriId[0]));
+            DYLog.Log("属性改变后:" + ownerAttri.Get((AttriType)skillData.ChangeAttriId[0]));
         }
     }
 }
