@@ -26,11 +26,11 @@ namespace BattleManager
             // and 7 structures gives 1000 * 10 / 100 * 5 = 500.
             count = count > 5 ? 5 : count;
             AttriComponent attriComp = owner.GetComponent<AttriComponent>(ComponentType.AttriComponent);
-            float addHp = attriComp.Get(AttriType.maxHp);
-            float value = addHp * skillData.ChangeAttriNum[0] / 100f * count;
-            attriComp.Add(AttriType.maxHp, value);
+            float maxHp = attriComp.Get(AttriType.maxHp);
+            float addHp = maxHp * skillData.ChangeAttriNum[0] / 100f * count;
+            attriComp.Add(AttriType.maxHp, addHp);
             // Current HP rises by the same amount, so the missing HP stays the same.
-            attriComp.Add(AttriType.curHp, value);
+            attriComp.Add(AttriType.curHp, addHp);
         }
     }
 }

@@ -18,10 +18,10 @@ namespace BattleManager
         protected override void OnHitTarget(Actor target)
         {
             DYLog.Log("大炮子弹击中敌人ID " + target.ActorID);
-            int cnt = _config.AHarmCount == -1 ? 20 : _config.AHarmCount;
+            int count = _config.AHarmCount == -1 ? 20 : _config.AHarmCount;
             float radius = _config.AHarmRange;
             // Refills the reused candidates list, which is chosen relative to the arrow's _actor.
-            ChooseTarget.ChooseDic[eTargetType.RangeEnemy](ref candidates, _actor, cnt, radius);
+            ChooseTarget.ChooseDic[eTargetType.RangeEnemy](ref candidates, _actor, count, radius);
             for (int i = 0; i < candidates.Count; i++)
             {
                 Actor actor = candidates[i];
@@ -34,8 +34,8 @@ namespace BattleManager
                         DYLog.Log("target" + target.ActorID);
                         // The direct target gets a fresh copy. The splash units share
                         // _damageSource, which keeps the NormalReduce of 0 set on their own pass.
-                        DamageSource sour = new DamageSource(_damageSource.Atker, _damageSource.NormalReduce, _damageSource.A3_addtionAtkValue, (int)_damageSource.A4_addtionAtkType, _damageSource.Damagetype);
-                        actor.OnActorUnderAttackEvent(sour);
+                        DamageSource directSource = new DamageSource(_damageSource.Atker, _damageSource.NormalReduce, _damageSource.A3_addtionAtkValue, (int)_damageSource.A4_addtionAtkType, _damageSource.Damagetype);
+                        actor.OnActorUnderAttackEvent(directSource);
                     }
                     else
                     {

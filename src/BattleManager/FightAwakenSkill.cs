@@ -24,13 +24,13 @@ namespace BattleManager
         {
             DYLog.Log("战斗觉醒");
             // Stays null when the owner lacks skill 218241, and the cast then changes nothing.
-            SkillBase darkURskill =null;
+            SkillBase runeSkill =null;
             //找到符文争夺技能，提高概率
-            if (owner.GetComponent<SkillComponent>(ComponentType.SkillComponent).UnitAllSkills.TryGetValue(218241, out darkURskill)) 
+            if (owner.GetComponent<SkillComponent>(ComponentType.SkillComponent).UnitAllSkills.TryGetValue(218241, out runeSkill)) 
             {
                 // Adds CastLumber to the found skill's chance, capped at SpecialValue. Example:
                 // chance 30, CastLumber 20, cap 40 gives 40; chance 10 gives 30.
-                darkURskill.CheckProble = darkURskill.CheckProble + _data.CastLumber > _data.SpecialValue ? (int)_data.SpecialValue : darkURskill.CheckProble + _data.CastLumber;
+                runeSkill.CheckProble = runeSkill.CheckProble + _data.CastLumber > _data.SpecialValue ? (int)_data.SpecialValue : runeSkill.CheckProble + _data.CastLumber;
             }
         }
     }

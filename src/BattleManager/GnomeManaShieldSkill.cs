@@ -22,8 +22,8 @@ namespace BattleManager
         void GnomeManaShield(Actor owner, List<Actor> targets, DataSkill skillData)
         {
             MelreNo.Log("加个盾，挡伤害。我是地精。");
-            AttriComponent target = targets[0].GetComponent<AttriComponent>(ComponentType.AttriComponent);
-            target.Add(AttriType.gnomeManaShield, skillData.SpecialValue);
+            AttriComponent targetAttri = targets[0].GetComponent<AttriComponent>(ComponentType.AttriComponent);
+            targetAttri.Add(AttriType.gnomeManaShield, skillData.SpecialValue);
         }
     }
 }

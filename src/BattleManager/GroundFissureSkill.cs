@@ -27,23 +27,23 @@ namespace BattleManager
                 Actor target = targets[i];
                 // Squared length, so Fareal, Harea and Qarea are squared radii.
                 float len = ((Vector3)args[1] - target.Transform.Position).LengthSquared();
-                DamageSource ds = new DamageSource(owner, 0, skillData.AHarmValue, skillData.AHarmType, eDamageType.Skill);
+                DamageSource damageSource = new DamageSource(owner, 0, skillData.AHarmValue, skillData.AHarmType, eDamageType.Skill);
                 if (len <= skillData.Fareal)
                 {
                 }
                 else if (skillData.Fareal< len && len <= skillData.Harea)
                 {
-                    ds.A3_addtionAtkValue *= skillData.Hfact;
+                    damageSource.A3_addtionAtkValue *= skillData.Hfact;
                 }
                 else if (len <= skillData.Qarea)
                 {
-                    ds.A3_addtionAtkValue *= skillData.Qfact;
+                    damageSource.A3_addtionAtkValue *= skillData.Qfact;
                 }
                 else
                 {
                     continue;
                 }
-                target.OnActorUnderAttackEvent(ds);
+                target.OnActorUnderAttackEvent(damageSource);
             }
         }
     }

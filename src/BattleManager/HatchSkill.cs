@@ -34,8 +34,7 @@ namespace BattleManager
             int battleLine = owner.MyBattleLine;
             // Heading is negated, so the spawn point sits 0.9 units behind the owner, opposite its
             // facing.
-            Vector3 forward = -Vector3.Normalize(owner.Transform.Heading) * 0.9f;
-            pos += forward;
+            pos += -Vector3.Normalize(owner.Transform.Heading) * 0.9f;
             if (skillData.EffectTarget != 0)
             {
                 owner.OnActorCreateEffectEvent(owner.ActorID,skillData.EffectTarget,pos,1f);

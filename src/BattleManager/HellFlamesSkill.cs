@@ -26,10 +26,10 @@ namespace BattleManager
                 Actor target = targets[i];
                 target.GetComponent<BuffComponent>(ComponentType.BuffComponent).AddAureoleBuff(owner, skillData.BuffId[0], skillData.TargetRange, 0);
                 DamageSource damageSource = new DamageSource(owner, 1,eDamageType.Skill);
-                AttriComponent attricomp = owner.GetComponent<AttriComponent>(ComponentType.AttriComponent);
+                AttriComponent ownerAttri = owner.GetComponent<AttriComponent>(ComponentType.AttriComponent);
                 // Damage is AHarmValue plus underAtkCount, capped at 20. Example: base 5 and 18
                 // hits gives 20.
-                damageSource.A3_addtionAtkValue = skillData.AHarmValue + attricomp.Get(AttriType.underAtkCount);
+                damageSource.A3_addtionAtkValue = skillData.AHarmValue + ownerAttri.Get(AttriType.underAtkCount);
                 if (damageSource.A3_addtionAtkValue > 20)
                 {
                     damageSource.A3_addtionAtkValue = 20;

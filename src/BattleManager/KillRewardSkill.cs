@@ -21,9 +21,9 @@ namespace BattleManager
 
         void KillReward(Actor owner, List<Actor> targets, DataSkill skillData)
         {
-            var TargetdataComponent = targets[0].GetComponent<DataComponent>(ComponentType.DataComponent);
+            var targetDataComponent = targets[0].GetComponent<DataComponent>(ComponentType.DataComponent);
 
-            var killGold = TargetdataComponent.GetData().KillGold;
+            var killGold = targetDataComponent.GetData().KillGold;
             MelreNo.Log("杀一个顶两个，钱多多。"+ killGold);
 
             

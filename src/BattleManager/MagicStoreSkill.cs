@@ -31,11 +31,11 @@ namespace BattleManager
             for (int i = 0; i< _data.SummonCount[0]; i++) 
             {
                 //召唤单位
-               Actor playerActor = owner.Battle.AddActor((ActorType)_data.SummonType, targets[0].Transform.Position, owner.Player, _data.SummonID[0],
+               Actor summon = owner.Battle.AddActor((ActorType)_data.SummonType, targets[0].Transform.Position, owner.Player, _data.SummonID[0],
                  owner.MyBattleLine, CreateActorType.Normal);
 
                 // A failed spawn ends the loop, so later summons in this cast are skipped too.
-                if (playerActor == null)
+                if (summon == null)
                 {
                     return;
                 }
@@ -45,18 +45,18 @@ namespace BattleManager
                 {
                     // The whole SummonSkill list is added to each summoned unit whenever its first
                     // entry is nonzero.
-                    playerActor.GetComponent<SkillComponent>(ComponentType.SkillComponent).AddSkills(_data.SummonSkill);
+                    summon.GetComponent<SkillComponent>(ComponentType.SkillComponent).AddSkills(_data.SummonSkill);
                 }
 
                 //更改存活时间
-                playerActor.GetComponent<AttriComponent>(ComponentType.AttriComponent).Set(AttriType.aliveTime, _data.SummonPosition[0]);
+                summon.GetComponent<AttriComponent>(ComponentType.AttriComponent).Set(AttriType.aliveTime, _data.SummonPosition[0]);
 
                 //添加光环
                 if ((int)_data.SpecialValue != 0)
                 {
                     // SpecialValue is truncated to int and used as the aura effect id; zero means
                     // no aura.
-                    playerActor.OnActorCreateEffectEvent(playerActor.ActorID, (int)_data.SpecialValue, playerActor.Transform.Position, 0f);
+                    summon.OnActorCreateEffectEvent(summon.ActorID, (int)_data.SpecialValue, summon.Transform.Position, 0f);
                 }
             }
         }

@@ -31,14 +31,14 @@ namespace BattleManager
                 // 5.
                 var min = ((int)skillData.SpecialValue) / 100;
                 var max = ((int)skillData.SpecialValue) % 100;
-                int multiplication = owner.Battle.random.Range(min, max);
+                int cdReduction = owner.Battle.random.Range(min, max);
                 // The cooldown is reduced without a floor at zero.
-                skill.CurCDTime -= multiplication;
+                skill.CurCDTime -= cdReduction;
                 MsgDef.SyncEvent msgevent = new MsgDef.SyncEvent();
                 msgevent.eventType = (int)MsgDef.SyncType.editor_skillCD;
                 msgevent.id = owner.ActorID;
                 msgevent.iArg1 = 217532;
-                msgevent.fArg2 = multiplication;
+                msgevent.fArg2 = cdReduction;
                 _owner.Battle.SyncSystem.PushBattleEvent(msgevent);
             }
         }

@@ -41,14 +41,14 @@ namespace BattleManager
                 // whatever state the hit left it in.
                 AttriComponent ownerAttri = owner.GetComponent<AttriComponent>(ComponentType.AttriComponent);
                 //获得玩家当前Player
-                float ID = ownerAttri.Get(AttriType.originalPlayer);
+                float playerId = ownerAttri.Get(AttriType.originalPlayer);
                 //获得目标当前单位金币
                 int gold = targets[0].GetComponent<DataComponent>(ComponentType.DataComponent).GetData().KillGold;
                 //增加GOLD
-                owner.Battle.PandaTriSkill((int)ID, gold, owner, targets[0]);
+                owner.Battle.PandaTriSkill((int)playerId, gold, owner, targets[0]);
 
                 // Uses the same event as the other gold skill, so both report a rob of kind 2.
-                owner.OnActorRobGoldEvent(gold, 2, (int)ID);
+                owner.OnActorRobGoldEvent(gold, 2, (int)playerId);
             }
         }
     }

@@ -31,9 +31,9 @@ namespace BattleManager
             {
                 // The gold goes to the player stored in originalPlayer, read as a float and
                 // truncated to an int id.
-                float ID = attri.Get(AttriType.originalPlayer);
+                float playerId = attri.Get(AttriType.originalPlayer);
                 // SpecialValue is truncated to int before it reaches the battle.
-                owner.Battle.PandaSndSkill((int)ID, (int)_data.SpecialValue);
+                owner.Battle.PandaSndSkill((int)playerId, (int)_data.SpecialValue);
             }
         }
     }

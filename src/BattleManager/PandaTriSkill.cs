@@ -29,14 +29,14 @@ namespace BattleManager
             if (ownerAttri != null && targets[0]!=null)
             {
                 // Gold goes to the owner's original player id, not to owner.Player.
-                float ID = ownerAttri.Get(AttriType.originalPlayer);
+                float playerId = ownerAttri.Get(AttriType.originalPlayer);
                 //获得目标当前单位金币
                 int gold = targets[0].GetComponent<DataComponent>(ComponentType.DataComponent).GetData().KillGold;
                 //增加GOLD
-                owner.Battle.PandaTriSkill((int)ID, gold, owner, targets[0]);
+                owner.Battle.PandaTriSkill((int)playerId, gold, owner, targets[0]);
 
                 // Raises the rob-gold event with the same amount just granted, using kind 2.
-                owner.OnActorRobGoldEvent(gold, 2, (int)ID);
+                owner.OnActorRobGoldEvent(gold, 2, (int)playerId);
             }
         }
     }

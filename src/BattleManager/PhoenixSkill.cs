@@ -19,8 +19,8 @@ namespace BattleManager
 		public override void Excute(params object[] args)
 		{
 		    var owner = _owner;
-		    var critvalue = owner.GetComponent<AttriComponent>(ComponentType.AttriComponent).Get(AttriType.criChance);
-            if (critvalue > 0.0f)
+		    var critChance = owner.GetComponent<AttriComponent>(ComponentType.AttriComponent).Get(AttriType.criChance);
+            if (critChance > 0.0f)
             {
                 return;
             }

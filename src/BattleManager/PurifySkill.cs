@@ -22,25 +22,25 @@ namespace BattleManager
         {
             MelreNo.Log("净化吧！！！");
 			Actor target = targets [0];
-            BuffComponent buffcomponet = target.GetComponent<BuffComponent>(ComponentType.BuffComponent);
-            List <BuffBase> BuffList = buffcomponet.BuffList;
+            BuffComponent buffComponent = target.GetComponent<BuffComponent>(ComponentType.BuffComponent);
+            List <BuffBase> buffList = buffComponent.BuffList;
             // OnBuffVanish may remove the buff from BuffList during this loop; if it does, the
             // next entry shifts into slot i and is skipped.
-            for (int i = 0; i < BuffList.Count; i++)
+            for (int i = 0; i < buffList.Count; i++)
             {
-                DataBuff databuff = DataBaseConfig<BuffConfig>.Instance.GetData(BuffList[i].ID);
+                DataBuff databuff = DataBaseConfig<BuffConfig>.Instance.GetData(buffList[i].ID);
                 if (databuff.CanDispel)
                 {
-                    BuffList[i].OnBuffVanish();
+                    buffList[i].OnBuffVanish();
                 }
             }
-            AttriComponent att = target.GetComponent<AttriComponent>(ComponentType.AttriComponent);
-            float spType = att.Get(AttriType.unitSpType);
+            AttriComponent attri = target.GetComponent<AttriComponent>(ComponentType.AttriComponent);
+            float spType = attri.Get(AttriType.unitSpType);
             if ((int)spType == 1)
             {
                 // Damage is only dealt to targets whose unitSpType truncates to exactly 1.
                 DamageSource damageSource = new DamageSource(owner, 0, 300, (int)eAttackType.Pure, eDamageType.Skill);
-                att.TakenDamage(damageSource);
+                attri.TakenDamage(damageSource);
             }
             if (skillData.EffectTarget!=0)
             {

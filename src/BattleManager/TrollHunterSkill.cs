@@ -25,10 +25,10 @@ namespace BattleManager
             Projectile bullet = owner.Battle.AddBullet(owner.Transform.Position, owner.Player, skillData.BulletID, owner.MyBattleLine);
             owner.OnActorCreateBulletEvent(bullet.ActorID, bullet.Config.id, owner.ActorID, targets[0].ActorID);
             bullet.InitProjectile(owner, targets[0], (eDamageType)skillData.BulletType);
-            AttriComponent recordScript = owner.GetComponent<AttriComponent>(ComponentType.AttriComponent);
+            AttriComponent ownerAttri = owner.GetComponent<AttriComponent>(ComponentType.AttriComponent);
             DamageSource damageSource = new DamageSource(owner, 1, skillData.SpecialValue, (int)eAttackType.Pure, eDamageType.Skill);
             damageSource.A1_baseAtkValue = 0;
-            recordScript.TakenDamage(damageSource);
+            ownerAttri.TakenDamage(damageSource);
         }
     }
 }

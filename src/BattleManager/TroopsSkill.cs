@@ -50,9 +50,9 @@ namespace BattleManager
                 Actor target = targets[i];
                 AttriComponent comp = target.GetComponent<AttriComponent>(ComponentType.AttriComponent);
                 // The second argument is 1 here, unlike the 0 used for skill damage elsewhere.
-                DamageSource ds = new DamageSource(owner, 1, eDamageType.Troops);
-                ds.EffectID = skillData.EffectTarget;
-                comp.TakenDamage(ds);
+                DamageSource damageSource = new DamageSource(owner, 1, eDamageType.Troops);
+                damageSource.EffectID = skillData.EffectTarget;
+                comp.TakenDamage(damageSource);
             }
             // Credits the player with every unit in the list, so GetTarget must have filtered out
             // dead units before this runs.
