@@ -39,10 +39,10 @@ namespace BattleManager
         {
             // Only the text after the last slash is used as the config name; a path without
             // slashes is passed whole.
-            var vals = path.Split('/');
-            if(vals.Length >= 1)
+            var segments = path.Split('/');
+            if(segments.Length >= 1)
             {
-                var name = vals[vals.Length - 1];
+                var name = segments[segments.Length - 1];
                 return GameConfig.ReadConfig(name);
             }
             return null;
