@@ -9,7 +9,7 @@ namespace NetworkLib
 	{
 		public delegate void MsgHandlerFun(object msg);
 
-		private Dictionary<MsgFormat.eMsgID, MsgHandlerFun> EventFunc;
+		private Dictionary<MsgFormat.eMsgID, MsgHandlerFun> _handlers;
 
 		private static MsgHandler _instance;
 		public static MsgHandler Instance
@@ -26,7 +26,7 @@ namespace NetworkLib
 
 		public MsgHandler()
 		{
-			EventFunc = new Dictionary<MsgFormat.eMsgID, MsgHandlerFun> ();
+			_handlers = new Dictionary<MsgFormat.eMsgID, MsgHandlerFun> ();
 		}
 
 		/// <summary>
@@ -34,17 +34,17 @@ namespace NetworkLib
 		/// </summary>
 		public void RegistEventFun(MsgFormat.eMsgID msgID, MsgHandlerFun fun)
 		{
-			EventFunc.Add (msgID, fun);
+			_handlers.Add (msgID, fun);
 		}
 		
 		public void UnRegistEventFun(MsgFormat.eMsgID msgID, MsgHandlerFun fun)
 		{
-			EventFunc.Remove(msgID);
+			_handlers.Remove(msgID);
 		}
 
 		public void UnRegistAllFun()
 		{
-			EventFunc.Clear();
+			_handlers.Clear();
 		}
 
 		/// <summary>
@@ -53,8 +53,8 @@ namespace NetworkLib
 		/// </summary>
 		public void DispatchEvent(MsgFormat.eMsgID msgID,object msg)
 		{
-			if (EventFunc.ContainsKey (msgID)) {
-				EventFunc [msgID].Invoke (msg);
+			if (_handlers.ContainsKey (msgID)) {
+				_handlers [msgID].Invoke (msg);
 			} else {
 				BattleManager.DYLog.Log ("unknown msgID :" + msgID);
 			}
