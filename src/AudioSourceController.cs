@@ -20,11 +20,11 @@ public class AudioSourceController : MonoBehaviour
         _audioSource.rolloffMode = AudioRolloffMode.Logarithmic;
     }
 
-    public void PlayClip( AudioClip audioClip, Vector3 position, float _spatialBlend, float volumn = 1.0f)
+    public void PlayClip( AudioClip audioClip, Vector3 position, float spatialBlend, float volumn = 1.0f)
     {
         _audioSource.clip = audioClip;
         _audioSource.volume = volumn;
-        _audioSource.spatialBlend = _spatialBlend;
+        _audioSource.spatialBlend = spatialBlend;
         float length = audioClip.length;
         this.transform.position = position;
         // Cleared before scheduling so a reused controller is marked busy until this clip's own

@@ -68,9 +68,7 @@ public class BattleReplay : MonoBehaviorSingleton<BattleReplay> {
         if(_inited && _eventQueue.Count > 0)
         {
             var syncData = _eventQueue.Dequeue();
-            var eventData = NetworkLib.MsgFormat.DecodeMsg(NetworkLib.MsgFormat.eMsgID.SyncFrameEvent, syncData.data) as SyncFrameEvent;
-
-            return eventData;
+            return NetworkLib.MsgFormat.DecodeMsg(NetworkLib.MsgFormat.eMsgID.SyncFrameEvent, syncData.data) as SyncFrameEvent;
         }
 
         return null;   

@@ -11,8 +11,8 @@ public class SplitPng : MonoBehaviour
     void Start()
     {
         // 获取资源中的图片
-        Sprite[] sps = Resources.LoadAll<Sprite>(path);
-        foreach (Sprite sprite in sps)
+        Sprite[] sprites = Resources.LoadAll<Sprite>(path);
+        foreach (Sprite sprite in sprites)
         {
             // 保存成png
             SaveToPNG(sprite);
@@ -21,15 +21,15 @@ public class SplitPng : MonoBehaviour
 
     void SaveToPNG(Sprite sprite)
     {
-        Texture2D tex = sprite.texture;
-        Rect rec = sprite.textureRect;
+        Texture2D sheet = sprite.texture;
+        Rect rect = sprite.textureRect;
 
-        Debug.Log(tex);
-        Debug.Log(rec);
+        Debug.Log(sheet);
+        Debug.Log(rect);
         // Create a new Texture2D with sprites rect size
-        Texture2D texture = new Texture2D((int)rec.width, (int)rec.height);
+        Texture2D texture = new Texture2D((int)rect.width, (int)rect.height);
         // Copy pixels for our sprite rect to the texture
-        Color[] pixels = tex.GetPixels((int)rec.x, (int)rec.y, (int)rec.width, (int)rec.height);
+        Color[] pixels = sheet.GetPixels((int)rect.x, (int)rect.y, (int)rect.width, (int)rect.height);
         texture.SetPixels(pixels);
 
         // 把图片保存成png

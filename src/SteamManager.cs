@@ -14,7 +14,7 @@ public class SteamManager : MonoBehaviour
 		get
 		{
 			// Unity treats a destroyed component as null here, so a new holder is created.
-			if ((UnityEngine.Object)s_instance == (UnityEngine.Object)null)
+			if (s_instance == null)
 			{
 				return s_instance = new GameObject("SteamManager").AddComponent<SteamManager>();
 			}

@@ -95,25 +95,24 @@ public class TestUnitInfo : MonoBehaviour
             if (drawwaypoints)
             {
                 //画路点
-                List<BattleManager.Vector3> wps = movementComponent.Waypoints;
+                List<BattleManager.Vector3> waypoints = movementComponent.Waypoints;
                 // Waypoints can be null, so the list is checked, but the current waypoint line is
                 // still drawn.
-                if (wps != null)
+                if (waypoints != null)
                 {
                     Gizmos.color = Color.green;
-                    for (int i = 0; i < wps.Count; i++)
+                    for (int i = 0; i < waypoints.Count; i++)
                     {
-                        BattleManager.Vector3 wp = wps[i];
-                        BattleManager.Vector3 v3 = (BattleManager.Vector3) wp;
+                        BattleManager.Vector3 waypoint = waypoints[i];
                         // Waypoints are drawn slightly above the ground, at height 0.1, and the Y
                         // of each point is ignored.
-                        Gizmos.DrawWireCube(new Vector3(v3.X, 0.1f, v3.Z), new Vector3(0.1f, 0.1f, 0.1f));
+                        Gizmos.DrawWireCube(new Vector3(waypoint.X, 0.1f, waypoint.Z), new Vector3(0.1f, 0.1f, 0.1f));
                     }
                 }
 
                 Gizmos.color = Color.red;
-                BattleManager.Vector3 f = movementComponent.CurrentWaypoint;
-                Vector3 currentWaypoint = new Vector3(f.X, f.Y, f.Z);
+                BattleManager.Vector3 current = movementComponent.CurrentWaypoint;
+                Vector3 currentWaypoint = new Vector3(current.X, current.Y, current.Z);
                 Gizmos.DrawLine(currentWaypoint, transform.position);
             }
 
@@ -123,12 +122,12 @@ public class TestUnitInfo : MonoBehaviour
 
             //画朝向
             var heading = _actor.Transform.Heading;
-            Vector3 unitY = new Vector3(heading.X, heading.Y, heading.Z);
+            Vector3 headingVector = new Vector3(heading.X, heading.Y, heading.Z);
             var position = _actor.Transform.Position;
-            Vector3 vect = new Vector3(position.X, position.Y, position.Z);
+            Vector3 start = new Vector3(position.X, position.Y, position.Z);
             // The line runs from the actor's position along its heading vector, so its length
             // equals the heading's length.
-            Gizmos.DrawLine(vect, vect + unitY);
+            Gizmos.DrawLine(start, start + headingVector);
         }
     }
 }

@@ -41,10 +41,10 @@ public class UICutoff : MonoBehaviour {
             (targetScreenRect.yMax - screenRect.y) / screenRect.height);
 
         // Mirrors y about 0.5 into bottom-up form: y 0.1..0.3 becomes 0.7..0.9.
-        var ch = cutoffRect.w - cutoffRect.y;
-        var cy = cutoffRect.y + ch / 2f;
-        var ncy = 0.5f + (0.5f - cy);
-        cutoffRect.Set(cutoffRect.x, ncy - ch / 2f, cutoffRect.z, ncy + ch / 2f);
+        var cutoffHeight = cutoffRect.w - cutoffRect.y;
+        var centerY = cutoffRect.y + cutoffHeight / 2f;
+        var flippedCenterY = 0.5f + (0.5f - centerY);
+        cutoffRect.Set(cutoffRect.x, flippedCenterY - cutoffHeight / 2f, cutoffRect.z, flippedCenterY + cutoffHeight / 2f);
 
         material.SetVector("_Rect", cutoffRect);
     }
@@ -66,24 +66,24 @@ public class UICutoff : MonoBehaviour {
     // Impelement
 
     public static Rect GetScreenRect(RectTransform rectTransform, Canvas canvas) {
-        var v3 = new Vector3[4];
-        var v2 = new Vector3[2];
+        var worldCorners = new Vector3[4];
+        var screenCorners = new Vector3[2];
 
-        rectTransform.GetWorldCorners(v3);
+        rectTransform.GetWorldCorners(worldCorners);
 
         if (canvas.renderMode == RenderMode.ScreenSpaceCamera || canvas.renderMode == RenderMode.WorldSpace) {
-            v2[0] = RectTransformUtility.WorldToScreenPoint(canvas.worldCamera, v3[1]);
-            v2[1] = RectTransformUtility.WorldToScreenPoint(canvas.worldCamera, v3[3]);
+            screenCorners[0] = RectTransformUtility.WorldToScreenPoint(canvas.worldCamera, worldCorners[1]);
+            screenCorners[1] = RectTransformUtility.WorldToScreenPoint(canvas.worldCamera, worldCorners[3]);
         } else {
-            v2[0] = RectTransformUtility.WorldToScreenPoint(null, v3[1]);
-            v2[1] = RectTransformUtility.WorldToScreenPoint(null, v3[3]);
+            screenCorners[0] = RectTransformUtility.WorldToScreenPoint(null, worldCorners[1]);
+            screenCorners[1] = RectTransformUtility.WorldToScreenPoint(null, worldCorners[3]);
         }
 
-        // v3[1] is top-left and v3[3] bottom-right. Flipping y makes top-left the origin, so the
+        // worldCorners[1] is top-left and worldCorners[3] bottom-right. Flipping y makes top-left the origin, so the
         // size stays positive.
-        v2[0].y = Screen.height - v2[0].y;
-        v2[1].y = Screen.height - v2[1].y;
+        screenCorners[0].y = Screen.height - screenCorners[0].y;
+        screenCorners[1].y = Screen.height - screenCorners[1].y;
 
-        return new Rect(v2[0], v2[1] - v2[0]);
+        return new Rect(screenCorners[0], screenCorners[1] - screenCorners[0]);
     }
 }
