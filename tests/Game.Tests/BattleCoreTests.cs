@@ -50,7 +50,7 @@ public class BattleCoreTests
         Actor structure = ActorFactory.BuildActor(ActorType.Structure, Vector3.Zero, 100111, 1);
         Actor totem = ActorFactory.BuildActor(ActorType.totem, Vector3.Zero, 100111, 2);
         Actor fog = ActorFactory.BuildActor(ActorType.OpenFOW, Vector3.Zero, 100111, 3);
-        Actor carrier = ActorFactory.BuildActor(ActorType.GeneralSkillActor, Vector3.Zero, 100000, 4);
+        Actor carrier = ActorFactory.BuildActor(ActorType.GeneralSkillActor, Vector3.Zero, Battle.GeneralSkillActorDataID, 4);
         Actor bullet = ActorFactory.BuildActor(ActorType.Projectile, Vector3.Zero, 504, 5);
 
         Assert.NotNull(structure.GetComponent<CreatorComponent>(ComponentType.CreatorComponent));

@@ -125,24 +125,24 @@ public class CombatTests
         Assert.Equal(950, attri.Get(AttriType.curHp));
         Assert.Equal(attacker, victim.GetComponent<FocusComponent>(ComponentType.ForcusComponent).AckSource);
 
-        DamageSource crit = new DamageSource(attacker, 0, 50, 8, eDamageType.Skill);
+        DamageSource crit = new DamageSource(attacker, 0, 50, (int)eAttackType.Pure, eDamageType.Skill);
         crit.CritRate = 100;
         crit.CritValue = 2;
         attri.TakenDamage(crit);
         Assert.Equal(850, attri.Get(AttriType.curHp));
 
         attri.Add(AttriType.gnomeManaShield, 30);
-        attri.TakenDamage(new DamageSource(null, 0, 50, 8, eDamageType.Skill));
+        attri.TakenDamage(new DamageSource(null, 0, 50, (int)eAttackType.Pure, eDamageType.Skill));
         Assert.Equal(830, attri.Get(AttriType.curHp));
         Assert.Equal(0, attri.Get(AttriType.gnomeManaShield));
 
         attri.Set(AttriType.spellImmunity, 1);
-        attri.TakenDamage(new DamageSource(null, 0, 50, 7, eDamageType.Skill));
+        attri.TakenDamage(new DamageSource(null, 0, 50, (int)eAttackType.Magic, eDamageType.Skill));
         Assert.Equal(830, attri.Get(AttriType.curHp));
         Assert.Equal(83, attri.Get(AttriType.curHPRate), 1);
 
         attri.Set(AttriType.invincible, 1);
-        attri.TakenDamage(new DamageSource(null, 0, 5000, 8, eDamageType.Skill));
+        attri.TakenDamage(new DamageSource(null, 0, 5000, (int)eAttackType.Pure, eDamageType.Skill));
         Assert.False(victim.Dead);
         Assert.Equal(4, attri.Get(AttriType.underAtkCount));
 
