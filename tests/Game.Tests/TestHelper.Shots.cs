@@ -6,7 +6,7 @@ using MsgDef;
 using Xunit;
 
 /// <summary>
-/// Set-up shared by the second half of the unit skills and the player's spells.
+/// Set-up shared by the unit skills after PandaFor and the player's spells.
 /// </summary>
 public static partial class TestHelper
 {

@@ -6,10 +6,10 @@ using Xunit;
 using Vector3 = BattleManager.Vector3;
 
 /// <summary>
-/// The second half of the unit skills, cast by creatures of the shipped rows in a battle, and the
+/// The unit skills after PandaFor, cast by creatures of the shipped rows in a battle, and the
 /// player's spells, cast by the left player's carrier at a point.
 /// </summary>
-public class UnitSkillTests2
+public class UnitSkillAndPlayerSpellTests
 {
     private const int Dummy = 107001;
     private static readonly Vector3 _point = new Vector3(20, 0, 5);

@@ -6,9 +6,9 @@ using Xunit;
 using Vector3 = BattleManager.Vector3;
 
 /// <summary>
-/// The first half of the unit skills, each carried by a unit row and cast in a battle.
+/// The unit skills from AbsorbBuff to PandaFor, each carried by a unit row and cast in a battle.
 /// </summary>
-public class UnitSkillTests1
+public class UnitSkillTestsAbsorbBuffToPandaFor
 {
     private static float get(Actor actor, AttriType type)
     {
