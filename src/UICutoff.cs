@@ -79,8 +79,8 @@ public class UICutoff : MonoBehaviour {
             screenCorners[1] = RectTransformUtility.WorldToScreenPoint(null, worldCorners[3]);
         }
 
-        // worldCorners[1] is top-left and worldCorners[3] bottom-right. Flipping y makes top-left the origin, so the
-        // size stays positive.
+        // worldCorners[1] is top-left and worldCorners[3] bottom-right. Flipping y makes top-left the
+        // origin, so the size stays positive.
         screenCorners[0].y = Screen.height - screenCorners[0].y;
         screenCorners[1].y = Screen.height - screenCorners[1].y;
 
