@@ -48,12 +48,12 @@ namespace UnityEngine
         {
             if (obj != null)
             {
-                obj.release();
+                obj.Release();
             }
         }
 
         /// <summary>Frees what this object holds.</summary>
-        protected virtual void release()
+        protected virtual void Release()
         {
         }
 

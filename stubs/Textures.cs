@@ -62,7 +62,7 @@ namespace UnityEngine
             return builder.Save();
         }
 
-        protected override void release()
+        protected override void Release()
         {
             _pixels = null;
         }
